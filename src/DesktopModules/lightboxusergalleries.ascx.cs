@@ -1,0 +1,742 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Security.Cryptography;
+
+using DotNetNuke;
+using DotNetNuke.Common.Utilities;
+using DotNetNuke.Entities.Users;
+using DotNetNuke.Entities.Modules;
+using DotNetNuke.Entities.Modules.Actions;
+using DotNetNuke.Services.Exceptions;
+using DotNetNuke.Services.Localization;
+using DotNetNuke.Entities.Tabs;
+using DotNetNuke.Entities.Portals;
+
+namespace LanraVex.Modules.LanraVexGallery
+{
+    public partial class DesktopModules_LanraVexGallery_Controls_LightboxUserGalleries : PortalModuleBase
+    {
+        
+        protected string GetImageDownURL(object oHiresImage, object oNormalImage)
+        {
+            string strFile = "";
+            if (oHiresImage.ToString().Length > 10)
+            {
+                byte[] FileBytes = LanraVex.Modules.LanraVexGallery.StringHelpers.Encryption(oHiresImage.ToString(), "p2Lq9");
+                string sBase64 = Convert.ToBase64String(FileBytes, Base64FormattingOptions.None);
+                sBase64 = HttpContext.Current.Server.UrlEncode(sBase64);
+                strFile = this.ControlPath.Replace("DesktopModules/LanraVexGallery/", "") + "dnngallerydownload.aspx?mid=" + sBase64;
+            }
+            else
+            {
+                byte[] FileBytes = LanraVex.Modules.LanraVexGallery.StringHelpers.Encryption(oNormalImage.ToString(), "p2Lq9");
+                string sBase64 = Convert.ToBase64String(FileBytes, Base64FormattingOptions.None);
+                sBase64 = HttpContext.Current.Server.UrlEncode(sBase64);
+                strFile = this.ControlPath.Replace("DesktopModules/LanraVexGallery/", "") + "dnngallerydownload.aspx?mid=" + sBase64;
+            }
+
+            return strFile;
+        }
+          
+        protected string NestedGalleryBack(string nesto)
+        {
+            string querystrings = "";
+
+            //loop through all of the query strings and append them
+            foreach (string key in Request.QueryString.AllKeys)
+            {
+                querystrings = querystrings + key + "-" + Request.QueryString[key];
+            }
+
+            string[] substrings = querystrings.Split(',');
+            return "";
+        }
+
+        protected string ShowTitle(object oTitle, object oPictureID)
+        {
+            if (!enableLocalization)
+            {
+                return oTitle.ToString();
+            }
+
+            //granular localization
+            string strDefaultTitle = "";
+            string currentculture = System.Threading.Thread.CurrentThread.CurrentCulture.ToString();
+            strDefaultTitle = oTitle.ToString();
+            int picId = Convert.ToInt32(oPictureID);
+            if (LanraVex.Modules.LanraVexGallery.DataAcess.CheckForMediaContentLocalization(picId, currentculture, PortalId))
+            {
+                strDefaultTitle = LanraVex.Modules.LanraVexGallery.DataAcess.SelectLocalizedTitle(picId, currentculture, PortalId);
+            }
+            return strDefaultTitle;
+        }
+
+        protected string SetupSSValues()
+        {
+            if (DotNetNuke.Framework.AJAX.IsInstalled())
+            {
+                DotNetNuke.Framework.AJAX.RegisterScriptManager();
+                System.Web.UI.ScriptManager.RegisterStartupScript(pnlTGDisplay, pnlTGDisplay.GetType(),
+                                                                   ModuleId.ToString() + "modmess", "testingings();", true);
+            }
+            return "";
+        }
+
+        protected string ShowNestedGalleryTitle(object oTitle, object oGalleryID)
+        {
+            if (!enableLocalization)
+            {
+                return oTitle.ToString();
+            }
+
+
+            //granular localization
+            string strDefaultTitle = "";
+            string currentculture = System.Threading.Thread.CurrentThread.CurrentCulture.ToString();
+            strDefaultTitle = oTitle.ToString();
+            int galID = Convert.ToInt32(oGalleryID);
+            if (LanraVex.Modules.LanraVexGallery.DataAcess.CheckForGalleryContentLocalization(galID, currentculture, PortalId))
+            {
+                strDefaultTitle = LanraVex.Modules.LanraVexGallery.DataAcess.SelectLocalizedGalleryTitle(galID, currentculture, PortalId);
+            }
+            return strDefaultTitle;
+        }
+
+        protected string ShowDescription(object oDescription, object oPictureID)
+        {
+            if (!enableLocalization)
+            {
+                return oDescription.ToString();
+            }  
+
+            //granular localization
+            string strDefaultDescription = "";
+            string currentculture = System.Threading.Thread.CurrentThread.CurrentCulture.ToString();
+            strDefaultDescription = oDescription.ToString();
+            int picId = Convert.ToInt32(oPictureID);
+            if (LanraVex.Modules.LanraVexGallery.DataAcess.CheckForMediaContentLocalization(picId, currentculture, PortalId))
+            {
+                strDefaultDescription = LanraVex.Modules.LanraVexGallery.DataAcess.SelectLocalizedDescription(picId, currentculture, PortalId).Replace("[NEWLINE]","<br />");
+            }
+            return strDefaultDescription;
+        }
+
+        protected string ShowNestedGalleryDescription(object oDescription, object oGalleryID)
+        {
+
+            if (!enableLocalization)
+            {
+                return oDescription.ToString();
+            }  
+
+            //granular localization
+            string strDefaultDescription = "";
+            string currentculture = System.Threading.Thread.CurrentThread.CurrentCulture.ToString();
+            strDefaultDescription = oDescription.ToString();
+            int galID = Convert.ToInt32(oGalleryID);
+            if (LanraVex.Modules.LanraVexGallery.DataAcess.CheckForGalleryContentLocalization(galID, currentculture, PortalId))
+            {
+                strDefaultDescription = LanraVex.Modules.LanraVexGallery.DataAcess.SelectLocalizedGalleryDescription(galID, currentculture, PortalId);
+            }
+            return strDefaultDescription;
+        }
+
+        protected string ShowNestedGalleryOwner(object oUserID)
+        {
+            string strDisplayName = "";
+            try
+            {
+                UserController uctrl = new UserController();
+                UserInfo usefo = new UserInfo();
+                usefo = uctrl.GetUser(PortalId, Convert.ToInt32(oUserID));
+                strDisplayName = usefo.DisplayName;
+            }
+            catch (Exception)
+            {
+            }
+            return strDisplayName;
+        }
+
+        //Returns true if the settings allow this image to be downloaded
+        protected bool GetDownloadVisible(object oHiresImage)
+        {
+            //if nothing, by default false is returned
+
+            if (myappSettings.UseViewAsDownload == "True")
+            {
+                if ((oHiresImage.ToString().Length > 10) || myappSettings.UseViewAsDownload == "True")
+                {
+                    return true;
+                }
+            }
+            else
+            {
+                return false;
+            }
+
+            return false;
+        }
+
+        protected string GetGalleryThumbPath(object objGalleryID)
+        {
+            string firstOne = "";
+
+            if (objGalleryID != null && objGalleryID != DBNull.Value)
+            {
+                DataSet FirstPictureInFullGallery = new DataSet();
+                FirstPictureInFullGallery = LanraVex.Modules.LanraVexGallery.DataAcess.GetImagesFromGalleryTop1(PortalId, int.Parse(objGalleryID.ToString()));
+                try
+                {
+                    string imgFilename = FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[8].ToString().Substring(FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[8].ToString().LastIndexOf("/") + 1);
+                    if (FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[11].ToString() != "Add Link")
+                    {
+                        imgFilename = FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[9].ToString().Substring(FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[9].ToString().LastIndexOf("/") + 1);
+                    }
+                    firstOne = this.PortalSettings.HomeDirectory.ToString() + "gallery/" + ModuleId + "/" + myappSettings.DisplayType + "/" + objGalleryID + "/" + imgFilename;
+
+                    if (File.Exists(Server.MapPath(firstOne)))
+                    {
+                        FirstPictureInFullGallery.Dispose();
+                        return firstOne;
+                    }
+                    else
+                    {
+                        //check to see if file exists in the parent folder
+                        string hasEntity = this.PortalSettings.HomeDirectory.ToString() + "gallery/" + ModuleId + "/" + myappSettings.DisplayType + "/" + "htmlgal_" + imgFilename;
+                        if (File.Exists(Server.MapPath(hasEntity)))
+                        {
+                            File.Copy(Server.MapPath(hasEntity), Server.MapPath(firstOne));
+                        }
+                        else
+                        {
+
+                            //no thumb exists at all!
+                            int referenceImageIndex = 9;
+                            string hmm = FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[9].ToString();
+
+                            if (FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[11].ToString() == "Add Link")
+                            {
+                                referenceImageIndex = 8;
+                            }
+
+                            System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(Server.MapPath(FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[referenceImageIndex].ToString()));
+
+                            if (myappSettings.NGGalResizeProportionally == "True")
+                            {
+
+                                LanraVex.Modules.LanraVexGallery.ImageCreation.SmartResizeAndCrop(PortalSettings.HomeDirectoryMapPath, this.PortalSettings.HomeDirectory, Server.MapPath(FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[referenceImageIndex].ToString()), ModuleId, myappSettings.DisplayType, int.Parse(myappSettings.NGThumbWidth), int.Parse(myappSettings.NGThumbHeight), FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[4].ToString() + "/", Convert.ToInt32(myappSettings.JpegQuality), false, 95);
+
+                            }
+                            else
+                            {
+                                LanraVex.Modules.LanraVexGallery.ImageCreation.GenerateViewerThumb(PortalSettings.HomeDirectoryMapPath, this.PortalSettings.HomeDirectory, Server.MapPath(FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[referenceImageIndex].ToString()), ModuleId, myappSettings.DisplayType, int.Parse(myappSettings.NGThumbWidth), int.Parse(myappSettings.NGThumbHeight), FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[4].ToString() + "/", Convert.ToInt32(myappSettings.JpegQuality), false, 95);
+
+                            }
+                            
+                            bmp.Dispose();
+                        }
+                        FirstPictureInFullGallery.Dispose();
+                        return firstOne;
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
+
+            return firstOne;
+
+        }
+
+        protected string LinkOrLightbox(object oFilename, object oMediaUrl, object oPictureID)
+        {
+            string tetetet = "";
+
+            if (oFilename != null && oFilename != DBNull.Value)
+            {
+                tetetet = oFilename.ToString();
+                
+                if ((oMediaUrl != null) && (oMediaUrl != DBNull.Value) && (oMediaUrl != "") && (myappSettings.OpenMediaUrl == "True"))
+                {
+
+                    if (!enableLocalization)
+                    {
+                        return oMediaUrl.ToString();
+                    }
+
+                    //granular localization
+                    tetetet = oMediaUrl.ToString();
+                    string currentculture = System.Threading.Thread.CurrentThread.CurrentCulture.ToString();
+                    tetetet = oMediaUrl.ToString();
+                    int picId = Convert.ToInt32(oPictureID);
+                    if (LanraVex.Modules.LanraVexGallery.DataAcess.CheckForMediaContentLocalization(picId, currentculture, PortalId))
+                    {
+                        tetetet = LanraVex.Modules.LanraVexGallery.DataAcess.SelectLocalizedMediaURL(picId, currentculture, PortalId);
+                    }
+                }
+
+            }
+            return tetetet;
+        }
+
+        protected string RelLink()
+        {
+            string whatToReturn = "";
+            if (myappSettings.LightboxSelection != "True")
+            { return whatToReturn;}
+
+            if (myappSettings.OpenMediaUrl == "True")
+            { whatToReturn = "rel=lightbox" + ModuleId.ToString(); }
+            return whatToReturn;
+        }
+
+        protected string RelLink2()
+        {
+            string whatToReturn = "";
+            if (myappSettings.OpenMediaUrl == "True")
+            { whatToReturn = "rel=lightbox" + ModuleId.ToString(); }
+            return whatToReturn;
+        }
+
+        protected string TargetWin()
+        {
+            string whatToReturn = "";
+            if (myappSettings.NewWindow == "True")
+            { whatToReturn = "target='_blank'"; }
+            else
+            { whatToReturn = ""; }
+            return whatToReturn;
+        }
+
+
+
+        protected string GetCurrentPageQueryStrings()
+        {
+            string currentNQs = "";
+
+            //loop through all of the query strings and append them
+            foreach (string key in Request.QueryString.Keys)
+            {
+                if (key != null && !StringHelpers.IsXSSAttack(key) && key.ToLowerInvariant() != "gallery"
+                    && key.ToLowerInvariant() != "album" && key.ToLowerInvariant() != "avid" && key.ToLowerInvariant() != "media" && key.ToLowerInvariant() != "pageid")
+                {
+                    string query = Request.QueryString[key];
+                    if (!StringHelpers.IsXSSAttack(query))
+                    {
+
+                        currentNQs = currentNQs + key + "=" + query + "/";
+                    }
+
+                }
+            }
+            return currentNQs;
+        }
+
+
+        protected string GetCurrentPageURL(string mediaURL, string outQueryStrings)
+        {
+            string[] urlParts;
+
+            if (UseFriendlyUrls)
+            {
+                if (!string.IsNullOrEmpty(mediaURL))
+                {
+                    mediaURL = "/" + mediaURL.Remove(mediaURL.Length - 1);
+                    mediaURL = mediaURL.Replace("/", "/");
+                }
+
+                mediaURL = DotNetNuke.Services.Url.FriendlyUrl.FriendlyUrlProvider.Instance().FriendlyUrl(new TabController().GetTab(TabId, PortalId, false), "nge" + TabId.ToString() + mediaURL);
+            }
+
+            else
+            {
+                urlParts = mediaURL.Split("/".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                mediaURL = DotNetNuke.Common.Globals.NavigateURL(TabId, "", urlParts);
+            }
+
+            if (mediaURL.Contains("?"))
+            {
+                mediaURL = mediaURL + " & " + outQueryStrings;
+            }
+            else
+            {
+                mediaURL = mediaURL + "?" + outQueryStrings;
+            }
+
+            return mediaURL;
+
+        }
+
+        protected bool ToDisplay(string DisplayWhat, object o)
+        {
+            if (o != null && o != DBNull.Value)
+            {
+                string MData = o.ToString();
+                if (DisplayWhat == MData)
+                {
+                    if ((isHTML5) && (DisplayWhat == "html5player"))
+                    { return false; }
+
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+        protected bool ShowHTML5Player(string DisplayWhat, object o)
+        {
+
+            string MData = o.ToString();
+            if ((DisplayWhat == MData) && (isHTML5 == true))
+            {
+                return true;
+            }
+            return false;
+        }
+
+        protected bool ToDisplayVideoFlashMov(string DisplayWhat, object o, object objFE)
+        {
+
+            if (myappSettings.FlashGalTheme == "True")
+            {
+                if (objFE.ToString() == "flv" || objFE.ToString() == "swf")
+                {
+                    if (isHTML5 == false)
+                    {
+                        return false;
+                    }
+                }
+            }
+
+            if (o != null && o != DBNull.Value)
+            {
+                string MData = o.ToString();
+                if (DisplayWhat == MData && isHTML5 == false)
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+        protected bool ToDisplayVideoFlashMovHtml5(string DisplayWhat, object o, object objFE)
+        {
+
+            if (myappSettings.FlashGalTheme == "True")
+            {
+                if (objFE.ToString() == "flv" || objFE.ToString() == "swf")
+                {
+                    if (isHTML5)
+                    {
+                        return false;
+                    }
+                }
+            }
+
+            if (o != null && o != DBNull.Value)
+            {
+                string MData = o.ToString();
+                if (DisplayWhat == MData && isHTML5)
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+        protected bool ToDisplayVideo(string DisplayWhat, object o, object objFE)
+        {
+            if ((o != null) && (o != DBNull.Value) && ((DisplayWhat == o.ToString()) || (DisplayWhat == "Flash" && o.ToString() == "Flashorvideo")) && (isHTML5 == false))
+            {
+                return true;
+            }
+
+            if (myappSettings.FlashGalTheme == "True")
+            {
+                if (objFE.ToString() == "flv" || objFE.ToString() == "swf")
+                {
+                    if (isHTML5 == false)
+                    {
+                        return true;
+                    }
+                }
+            }
+
+            return false;
+        }
+
+        protected bool ToDisplayVideoFlow(string DisplayWhat, object o, object objFE, string player)
+        {
+
+            if ((o != null) && (o != DBNull.Value) && ((DisplayWhat == o.ToString()) || (DisplayWhat == "Flash" && o.ToString() == "Flashorvideo"))) 
+            {
+                if (isHTML5 == false)
+                {
+                    if ((myappSettings.UseFlowPlayer == "False") && (player == "qtplayer"))
+                    {
+                        return true;
+                    }
+
+                    if ((myappSettings.UseFlowPlayer == "True") && (player == "butterflyplayer"))
+                    {
+                        return true;
+                    }
+                }
+            }
+
+            if (myappSettings.FlashGalTheme == "True")
+            {
+                if (objFE.ToString() == "flv" || objFE.ToString() == "swf")
+                {
+                    if (isHTML5 == false)
+                    {
+                        if ((myappSettings.UseFlowPlayer == "False") && (player == "qtplayer"))
+                        {
+                            return true;
+                        }
+
+                        if ((myappSettings.UseFlowPlayer == "True") && (player == "butterflyplayer"))
+                        {
+                            return true;
+                        }
+                    }
+                }
+            }
+
+            return false;
+        }
+
+        protected bool ToDisplayHtml5Video(string DisplayWhat, object o, object objFE)
+        {
+            if ((o != null) && (o != DBNull.Value) && (DisplayWhat == o.ToString()) && (isHTML5))
+            {
+                return true;
+            }
+
+            if (myappSettings.FlashGalTheme == "True")
+            {
+                if (objFE.ToString() == "flv" || objFE.ToString() == "swf")
+                {
+                    if (isHTML5)
+                    {
+                        return true;
+                    }
+                }
+            }
+
+            return false;
+        }
+
+        protected string RepNames(object vidType, object embedCode)
+        {
+            string blah = "value";
+            string temp1 = vidType.ToString();
+            string temp2 = embedCode.ToString();
+
+            string theight = GetVideoHeight(vidType, embedCode);
+            string twidth = GetVideoWidth(vidType, embedCode);
+
+            if (temp1 == "Flashorvideo")
+            {
+                int t1 = int.Parse(twidth);
+                t1 = t1 + 10;
+                int t2 = int.Parse(theight);
+                t2 = t2 + 30;
+                blah = "width=" + t1.ToString() + "&playerheightmedia=" + t2.ToString();
+            }
+            return blah;
+        }
+
+        protected string RepNamesFlow(object vidType, object embedCode)
+        {
+            string blah = "value";
+            string temp1 = vidType.ToString();
+            string temp2 = embedCode.ToString();
+
+            string theight = GetVideoHeight(vidType, embedCode);
+            string twidth = GetVideoWidth(vidType, embedCode);
+
+            if (temp1 == "Flashorvideo")
+            {
+                int t1 = int.Parse(twidth);
+                t1 = t1 + 5;
+                int t2 = int.Parse(theight);
+                t2 = t2 + 5;
+                blah = "width=" + t1.ToString() + "&playerheightmedia=" + t2.ToString();
+            }
+            return blah;
+        }
+
+        protected string RepVidNames(object vidType, object embedCode)
+        {
+            string blah = "value";
+            string temp1 = vidType.ToString();
+            string temp2 = embedCode.ToString();
+
+            if (temp1 == "Flashorvideo")
+            {
+                blah = temp2.Replace("_w_", "width");
+                blah = blah.Replace("_h_", "height");
+
+            }
+            return blah;
+        }
+
+        protected string GetVideoWidth(object vidType, object embedCode)
+        {
+            string blah = "";
+            string temp1 = vidType.ToString();
+            string temp2 = embedCode.ToString();
+            if (temp1 == "Flashorvideo")
+            {
+                blah = temp2.Substring(temp2.IndexOf("width") + 6);
+                if (blah.Contains("&"))
+                {
+                    blah = blah.Substring(0, blah.IndexOf("&"));
+                }
+            }
+            return blah;
+        }
+
+        protected string GetVideoHeight(object vidType, object embedCode)
+        {
+            string blah = "";
+            string temp1 = vidType.ToString();
+            string temp2 = embedCode.ToString();
+            if (temp1 == "Flashorvideo")
+            {
+                blah = temp2.Substring(temp2.IndexOf("height") + 7);
+            }
+            return blah;
+        }
+
+        protected bool TitleToDisplay(object o, object oPictureID)
+        {
+            if (ShowTitle(o, oPictureID) != "" && showMediaTitle)
+            {
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+        protected bool NGTitleToDisplay(object o)
+        {
+            if (o != null)
+            {
+                if (o != DBNull.Value)
+                {
+                    if ((myappSettings.NGShowName != "False"))
+                    {
+                        string jdjdj = o.ToString();
+                        if (jdjdj.Length > 0)
+                        { return true; }
+                    }
+
+
+                }
+            }
+
+            return false;
+
+        }
+
+        protected bool DescriptionToDisplay(object o, object oPictureID)
+        {
+            if (ShowDescription(o, oPictureID) != "" && showMediaDescription)
+            {
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+        protected bool NGDescriptionToDisplay(object o)
+        {
+
+
+            if (o != null)
+            {
+                if (o != DBNull.Value)
+                {
+
+                    if ((myappSettings.NGShowdescription != "False"))
+                    {
+                        string jdjdj = o.ToString();
+                        if (jdjdj.Length > 0)
+                        { return true; }
+                    }
+
+                }
+            }
+
+            return false;
+
+        }
+
+        protected string TitleClass(object o, object o2, object oPictureID)
+        {
+            if (o != null)
+            {
+                if (o != DBNull.Value)
+                {
+                    string stner = o.ToString();
+                    string stner1 = o2.ToString();
+
+                    if (ShowDescription(o2, oPictureID) != "" && showMediaDescription)
+                    {
+                        return "tial";
+                    }
+
+                    if (ShowTitle(o, oPictureID) != "" && showMediaTitle)
+                    {
+                        return "tial";
+                    }
+
+                    if (stner.Length > 0 && showMediaTitle)
+                    { return "tial"; }
+                    if (stner1.Length > 0 && showMediaDescription)
+                    { return "tial"; }
+                }
+            }
+
+            return "none";
+        }
+    }
+}
