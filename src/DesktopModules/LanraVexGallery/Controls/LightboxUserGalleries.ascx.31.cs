@@ -403,9 +403,9 @@ namespace LanraVex.Modules.LanraVexGallery
                             cssClass = myappSettings.TGCSSFile.Remove(myappSettings.TGCSSFile.Length - 4);
                             Int32 selectedGalleryID = 0;
                             // if query string contains an gallery selection
-                            if ((Request.QueryString["galleryID"] != null && Int32.TryParse(Request.QueryString["galleryID"], out userImages)) || (Request.QueryString["groupImages"] != null && Int32.TryParse(Request.QueryString["groupImages"], out groupImages)))
+                            if ((Request.QueryString["galleryID"] != null && Int32.TryParse(Request.QueryString["galleryID"], out selectedGalleryID)) || (Request.QueryString["groupImages"] != null && Int32.TryParse(Request.QueryString["groupImages"], out groupImages)))
                             {
-                                if (Request.QueryString["userImages"] != null && Int32.TryParse(Request.QueryString["userImages"], out selectedGalleryID))
+                                if (Request.QueryString["userImages"] != null && Int32.TryParse(Request.QueryString["userImages"], out userImages))
                                 {
                                     if (Request.QueryString["module"] != null)
                                     {

@@ -74,7 +74,7 @@ namespace LanraVex.Modules.LanraVexGallery
         public string ModuleNBR = "";
         public int SomeCounter = 0;
         public bool procitano;
-        public bool isInGroup = false;
+        public bool isInGroup = true;
         public bool isOurPostBack = false;
         public bool UseFriendlyUrls = false;
         protected int userImages = 0;
@@ -97,7 +97,7 @@ namespace LanraVex.Modules.LanraVexGallery
         public string SocialSharingButtonsClass = "";
         public string UserGalleries = "";
         public string CurrentPageQueryStrings = "";
-        public string jQuery;
+        public string jQuery = edsJquery.jQVersion;
         public string localecode;
         public StringBuilder edsLightboxData = new StringBuilder();
         public StringBuilder edsLightboxItemJavaScript = new StringBuilder();
@@ -325,7 +325,7 @@ namespace LanraVex.Modules.LanraVexGallery
             {
                 myPictureFileName = oPictureID.ToString() + o.ToString();
             }
-            retMe = PortalSettings.HomeDirectory.ToString() + @"LanraVexGallery/" + ModuleId.ToString() + "/" + myappSettings.DisplayType + "/" + myPictureFileName;
+            retMe = PortalSettings.HomeDirectory.ToString() + @"gallery/" + ModuleId.ToString() + "/" + myappSettings.DisplayType + "/" + myPictureFileName;
 
             return retMe;
         }

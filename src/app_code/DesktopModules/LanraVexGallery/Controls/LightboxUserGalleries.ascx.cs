@@ -101,8 +101,6 @@ namespace LanraVex.Modules.LanraVexGallery
                 MojImageDataset.Tables[0].Columns.Add("Description3");
                 //add column rel link pata
                 MojImageDataset.Tables[0].Columns.Add("RelLinkPath");
-                //add ThumbPath
-                MojImageDataset.Tables[0].Columns.Add("ThumbPath");
 				//add media alt
 				MojImageDataset.Tables[0].Columns.Add("MediaAlt");
 				//add Title Setting
@@ -225,7 +223,7 @@ namespace LanraVex.Modules.LanraVexGallery
                     row["RelLinkPath"] = RelLink();
 					
                     //get thumb path
-                    row["ThumbPath"] = GetThumbPath(row["ThumbPath"], row["JournaID"], row["Image"], row["MediaPath"], row["JournaID"], row["MediaTypeName"]);
+                    row["ThumbPath"] = GetThumbPath(row["ThumbPath"], row["JournaID"], row["Image"], row["MediaPath"], row["UnsafeThumbPath"], row["MediaTypeName"]);
 
 					//get alt
 					row["MediaAlt"] = MediaMethods.GetAlt(row["Title"].ToString(), row["MediaTypeName"].ToString());
