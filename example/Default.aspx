@@ -28,7 +28,7 @@
 </script>
 <!DOCTYPE html>
 <html>
-<head id="Head" runat="server"><title>LanraVexGallery example</title></head>
+<head id="Head" runat="server"><meta charset="utf-8" /><title>LanraVexGallery example</title></head>
 <body>
     <form id="Form" runat="server"><asp:PlaceHolder ID="Pane" runat="server" /></form>
 </body>
