@@ -1,5 +1,6 @@
 // Stands in for DotNetNuke (the host that loads the module): navigation, localization, event log and AJAX services.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Globalization;
@@ -68,14 +69,26 @@ namespace DotNetNuke.Services.Localization
             string folder = resourceRoot.Replace('\\', '/').TrimEnd('/') + "/App_LocalResources/SharedResources";
             foreach (string file in new[] { folder + "." + Thread.CurrentThread.CurrentUICulture.Name + ".resx", folder + ".resx" })
             {
-                string path = HttpContext.Current.Server.MapPath(file);
-                if (!File.Exists(path)) continue;
-                var doc = new XmlDocument();
-                doc.Load(path);
-                XmlNode value = doc.SelectSingleNode("/root/data[@name='" + key + "']/value");
-                if (value != null) return value.InnerText;
+                string value;
+                if (ResourceFiles.GetOrAdd(HttpContext.Current.Server.MapPath(file), ReadResourceFile).TryGetValue(key, out value)) return value;
             }
             return null;
+        }
+
+        // each .resx is read once: its values by name, none when the file is absent
+        private static readonly ConcurrentDictionary<string, Dictionary<string, string>> ResourceFiles = new ConcurrentDictionary<string, Dictionary<string, string>>();
+
+        private static Dictionary<string, string> ReadResourceFile(string path)
+        {
+            var values = new Dictionary<string, string>();
+            if (!File.Exists(path)) return values;
+            var doc = new XmlDocument();
+            doc.Load(path);
+            foreach (XmlNode data in doc.SelectNodes("/root/data"))
+            {
+                values[data.Attributes["name"].Value] = data.SelectSingleNode("value").InnerText;
+            }
+            return values;
         }
     }
 }
