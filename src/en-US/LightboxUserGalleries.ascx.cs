@@ -175,7 +175,7 @@ namespace LanraVex.Modules.LanraVexGallery
             foreach (string key in Request.QueryString.Keys)
             {
 
-                if ((key != null) && !StringHelpers.IsXSSAttack(key) && key.ToLowerInvariant() != LanraVexGale.eXVal("0", "-1182092223") && key.ToLowerInvariant() != LanraVexGale.eXVal("1349608056.163360578", "-1182092223.468166036") && key.ToLowerInvariant() != LanraVexGale.eXVal("1349608056.163342882", "-1182092223.468166027") && key.ToLowerInvariant() != LanraVexGale.eXVal("-1132313239.33143295", "11780192.4535403190"))
+                if ((key != null) && !StringHelpers.IsXSSAttack(key) && key.ToLowerInvariant() != LanraVexGale.eXVal("0", "-1182092223") && key.ToLowerInvariant() != LanraVexGale.eXVal("1349608056.163360578", "-1182092223.468166036") && key.ToLowerInvariant() != LanraVexGale.eXVal("1349608056.163342882", "-1182092223.468166027") && key.ToLowerInvariant() != LanraVexGale.eXVal("-1132313239.33143295", "11780192.4535403190") && key.ToLowerInvariant() != "lightboximage")
                 {
                     string val = Request.QueryString[key];
                     if (!StringHelpers.IsXSSAttack(val))

@@ -56,6 +56,10 @@ namespace LanraVexGallery.Tests
             Assert.Equal(new[] { "Club Meeting" }, Titles(DataAcess.GetAllGalleriesWithSortingAndImageByGroupID(0, 0, "Title", "ASC", 3, 10, 10, "3")));
             Assert.Equal(new[] { "Videos", "Mountains", "City" }, Titles(DataAcess.GetAllGalleriesWithSortingAndImageByUserID(0, 2, "Title", "DESC", 3, 10, "3")));
             Assert.Equal(new[] { "Videos" }, Titles(DataAcess.GetAllGalleriesWithSortingAndImageByUserID(0, 2, "Title", "DESC", 3, 10, "1")));
+            // Ben's "Club Meeting" belongs to group 10: not among his own galleries and media
+            Assert.Empty(Titles(DataAcess.GetAllGalleriesWithSortingAndImageByUserID(0, 3, "Title", "ASC", 4, 10, "3")));
+            Assert.Empty(Titles(DataAcess.GetRandomAllUserImagesSortingByUserIDProc(0, 3, 10, 0, 4, false, "Title", "ASC", 1, 9, "3")));
+            Assert.Equal(0, DataAcess.GetRandomAllUserImagesSortingByUserIDProcCount(0, 3, 10, 0, 4, "3"));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.IO;
+using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -38,7 +39,7 @@ namespace LanraVexGallery.Tests
             Assert.Contains("Mountains", page.Html);
             Assert.Contains("Images: 3", page.Html);
             Assert.Contains("Anna Berg", page.Html);
-            Assert.DoesNotContain("Club Meeting", page.Html);
+            Assert.DoesNotContain("Club Meeting", Visit("/Default.aspx?userImages=3&login=4").Html);
         }
 
         [Fact]
@@ -100,6 +101,18 @@ namespace LanraVexGallery.Tests
             Browser page = Visit("/Default.aspx?userImages=2&galleryID=1&module=10").PostBack("dlTableGallery$ctl00$lbDownload");
             Assert.StartsWith("/DesktopModules/LanraVexGallery/Controls/dnngallerydownload.aspx?mid=", page.Address);
             Assert.Equal(File.ReadAllBytes(Path.Combine(ExampleSite.Root, "example/Portals/0/images/peak.jpg")), page.Body);
+            page = Visit("/Default.aspx?userImages=2&galleryID=2&module=10");
+            var video = Assert.Throws<WebException>(() => page.PostBack("dlTableGallery$ctl00$lbDownload"));
+            Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)video.Response).StatusCode);
+        }
+
+        [Fact]
+        public void ReturnFromTheItemViewOpensThePageHoldingTheImageThenPagesNormally()
+        {
+            Browser page = Visit("/Default.aspx?userImages=2&galleryID=1&module=10&lightboximage=3");
+            Assert.Equal("/Default.aspx?userImages=2&galleryID=1&pg=2&module=10", page.Address);
+            Assert.Equal(new[] { "Forest" }, MediaTitles(page));
+            Assert.Equal(new[] { "Peak", "Lake" }, MediaTitles(page.PostBack("btnPrev")));
         }
 
         [Fact]

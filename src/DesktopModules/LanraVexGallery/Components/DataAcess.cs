@@ -48,7 +48,7 @@ namespace LanraVex.Modules.LanraVexGallery
 
         public static DataSet GetAllGalleriesWithSortingAndImageByUserID(int portalId, int userId, string sorting, string ascType, int viewerId, int moduleId, string mediaTypeToDisplay)
         {
-            return GetGalleries("g.UserID = @owner", userId, sorting, ascType, mediaTypeToDisplay, portalId);
+            return GetGalleries("g.UserID = @owner AND g.GroupID IS NULL", userId, sorting, ascType, mediaTypeToDisplay, portalId);
         }
 
         public static DataSet GetAllGalleriesWithSortingAndImageByGroupID(int portalId, int userId, string sorting, string ascType, int viewerId, int moduleId, int groupId, string mediaTypeToDisplay)
@@ -68,7 +68,7 @@ namespace LanraVex.Modules.LanraVexGallery
 
         public static int GetRandomAllUserImagesSortingByUserIDProcCount(int portalId, int userId, int moduleId, int galleryId, int viewerId, string mediaTypeToDisplay)
         {
-            return CountMedia("g.UserID = @owner", userId, portalId, moduleId, galleryId, viewerId, mediaTypeToDisplay);
+            return CountMedia("g.UserID = @owner AND g.GroupID IS NULL", userId, portalId, moduleId, galleryId, viewerId, mediaTypeToDisplay);
         }
 
         public static int GetCountImagesByGroupIDProc(int portalId, int groupId, int moduleId, int galleryId, int viewerId, string mediaTypeToDisplay)
@@ -76,10 +76,10 @@ namespace LanraVex.Modules.LanraVexGallery
             return CountMedia("g.GroupID = @owner", groupId, portalId, moduleId, galleryId, viewerId, mediaTypeToDisplay);
         }
 
-        /// <summary>Rows from..to (1-based) of the user's media; gallery 0 means all of the user's galleries.</summary>
+        /// <summary>Rows from..to (1-based) of the user's media outside groups; gallery 0 means all of the user's galleries that have no group.</summary>
         public static DataSet GetRandomAllUserImagesSortingByUserIDProc(int portalId, int userId, int moduleId, int galleryId, int viewerId, bool random, string sorting, string ascType, int from, int to, string mediaTypeToDisplay)
         {
-            return GetMedia("g.UserID = @owner", userId, portalId, moduleId, galleryId, viewerId, random, sorting, ascType, from, to, mediaTypeToDisplay);
+            return GetMedia("g.UserID = @owner AND g.GroupID IS NULL", userId, portalId, moduleId, galleryId, viewerId, random, sorting, ascType, from, to, mediaTypeToDisplay);
         }
 
         public static DataSet GetImagesByGroupIDProc(int portalId, int groupId, int moduleId, int galleryId, int viewerId, bool random, string sorting, string ascType, int from, int to, string mediaTypeToDisplay)

@@ -1,4 +1,4 @@
-/* LanraVexGallery lightbox: a click on a media thumbnail of a gallery opens that item in an overlay. Plain JavaScript. */
+/* LanraVexGallery lightbox: opens a gallery's media item in an overlay; js/smb.init.js binds the clicks. Plain JavaScript. */
 var smb = (function () {
     var settings = {}, galleries = {};
 
@@ -41,20 +41,9 @@ var smb = (function () {
         }
     }
 
-    document.addEventListener('click', function (e) {
-        var link = e.target.closest ? e.target.closest('[data-position]') : null;
-        if (!link) return;
-        for (var id in galleries) {
-            var container = document.getElementById(id), item = galleries[id].items[+link.getAttribute('data-position')];
-            if (container && item && container.contains(link)) {
-                e.preventDefault();
-                open(galleries[id], item);
-                return;
-            }
-        }
-    });
-
     return {
+        galleries: galleries,
+        open: open,
         data: function (moduleID, data) { settings[moduleID] = data; },
         init: function (gallery) {
             galleries[gallery.containerID] = gallery;
