@@ -39,6 +39,10 @@ namespace LanraVex.Modules.LanraVexGallery
             LEFT JOIN ThumbsCreated t ON t.MediaID = m.MediaID AND t.ModuleID = @module
             WHERE g.PortalID = @portal AND (@gallery = 0 OR m.GalleryID = @gallery)";
 
+        // the owner conditions: a user's own galleries are those without a group; a group's galleries are reached through the group only
+        private const string OwnedByUser = "g.UserID = @owner AND g.GroupID IS NULL";
+        private const string OwnedByGroup = "g.GroupID = @owner";
+
         /// <summary>"SiteSqlServer" from web.config unless set (tests set their own).</summary>
         public static string ConnectionString
         {
@@ -48,12 +52,12 @@ namespace LanraVex.Modules.LanraVexGallery
 
         public static DataSet GetAllGalleriesWithSortingAndImageByUserID(int portalId, int userId, string sorting, string ascType, int viewerId, int moduleId, string mediaTypeToDisplay)
         {
-            return GetGalleries("g.UserID = @owner AND g.GroupID IS NULL", userId, sorting, ascType, mediaTypeToDisplay, portalId);
+            return GetGalleries(OwnedByUser, userId, sorting, ascType, mediaTypeToDisplay, portalId);
         }
 
         public static DataSet GetAllGalleriesWithSortingAndImageByGroupID(int portalId, int userId, string sorting, string ascType, int viewerId, int moduleId, int groupId, string mediaTypeToDisplay)
         {
-            return GetGalleries("g.GroupID = @owner", groupId, sorting, ascType, mediaTypeToDisplay, portalId);
+            return GetGalleries(OwnedByGroup, groupId, sorting, ascType, mediaTypeToDisplay, portalId);
         }
 
         /// <summary>The owner's galleries that hold media of the displayed type, sorted by the sorting key.</summary>
@@ -68,23 +72,23 @@ namespace LanraVex.Modules.LanraVexGallery
 
         public static int GetRandomAllUserImagesSortingByUserIDProcCount(int portalId, int userId, int moduleId, int galleryId, int viewerId, string mediaTypeToDisplay)
         {
-            return CountMedia("g.UserID = @owner AND g.GroupID IS NULL", userId, portalId, moduleId, galleryId, viewerId, mediaTypeToDisplay);
+            return CountMedia(OwnedByUser, userId, portalId, moduleId, galleryId, viewerId, mediaTypeToDisplay);
         }
 
         public static int GetCountImagesByGroupIDProc(int portalId, int groupId, int moduleId, int galleryId, int viewerId, string mediaTypeToDisplay)
         {
-            return CountMedia("g.GroupID = @owner", groupId, portalId, moduleId, galleryId, viewerId, mediaTypeToDisplay);
+            return CountMedia(OwnedByGroup, groupId, portalId, moduleId, galleryId, viewerId, mediaTypeToDisplay);
         }
 
         /// <summary>Rows from..to (1-based) of the user's media outside groups; gallery 0 means all of the user's galleries that have no group.</summary>
         public static DataSet GetRandomAllUserImagesSortingByUserIDProc(int portalId, int userId, int moduleId, int galleryId, int viewerId, bool random, string sorting, string ascType, int from, int to, string mediaTypeToDisplay)
         {
-            return GetMedia("g.UserID = @owner AND g.GroupID IS NULL", userId, portalId, moduleId, galleryId, viewerId, random, sorting, ascType, from, to, mediaTypeToDisplay);
+            return GetMedia(OwnedByUser, userId, portalId, moduleId, galleryId, viewerId, random, sorting, ascType, from, to, mediaTypeToDisplay);
         }
 
         public static DataSet GetImagesByGroupIDProc(int portalId, int groupId, int moduleId, int galleryId, int viewerId, bool random, string sorting, string ascType, int from, int to, string mediaTypeToDisplay)
         {
-            return GetMedia("g.GroupID = @owner", groupId, portalId, moduleId, galleryId, viewerId, random, sorting, ascType, from, to, mediaTypeToDisplay);
+            return GetMedia(OwnedByGroup, groupId, portalId, moduleId, galleryId, viewerId, random, sorting, ascType, from, to, mediaTypeToDisplay);
         }
 
         private static int CountMedia(string owner, int ownerId, int portalId, int moduleId, int galleryId, int viewerId, string mediaTypeToDisplay)
