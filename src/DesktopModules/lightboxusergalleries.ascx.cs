@@ -30,14 +30,14 @@ namespace LanraVex.Modules.LanraVexGallery
             string strFile = "";
             if (oHiresImage.ToString().Length > 10)
             {
-                byte[] FileBytes = LanraVex.Modules.LanraVexGallery.StringHelpers.Encryption(oHiresImage.ToString(), "p2Lq9");
+                byte[] FileBytes = LanraVex.Modules.LanraVexGallery.StringHelpers.Encryption(oHiresImage.ToString(), LanraVex.Modules.LanraVexGallery.StringHelpers.DownloadKey);
                 string sBase64 = Convert.ToBase64String(FileBytes, Base64FormattingOptions.None);
                 sBase64 = HttpContext.Current.Server.UrlEncode(sBase64);
                 strFile = this.ControlPath.Replace("DesktopModules/LanraVexGallery/", "") + "dnngallerydownload.aspx?mid=" + sBase64;
             }
             else
             {
-                byte[] FileBytes = LanraVex.Modules.LanraVexGallery.StringHelpers.Encryption(oNormalImage.ToString(), "p2Lq9");
+                byte[] FileBytes = LanraVex.Modules.LanraVexGallery.StringHelpers.Encryption(oNormalImage.ToString(), LanraVex.Modules.LanraVexGallery.StringHelpers.DownloadKey);
                 string sBase64 = Convert.ToBase64String(FileBytes, Base64FormattingOptions.None);
                 sBase64 = HttpContext.Current.Server.UrlEncode(sBase64);
                 strFile = this.ControlPath.Replace("DesktopModules/LanraVexGallery/", "") + "dnngallerydownload.aspx?mid=" + sBase64;
@@ -364,7 +364,7 @@ namespace LanraVex.Modules.LanraVexGallery
 
             if (mediaURL.Contains("?"))
             {
-                mediaURL = mediaURL + " & " + outQueryStrings;
+                mediaURL = mediaURL + "&" + outQueryStrings;
             }
             else
             {

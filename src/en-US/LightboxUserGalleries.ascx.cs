@@ -259,7 +259,7 @@ namespace LanraVex.Modules.LanraVexGallery
 		{
             if (e.CommandName == LanraVexGale.eXVal("1090502323.4862422", "-1038147211.59065316"))
             {
-                byte[] encbuff = StringHelpers.Encryption(e.CommandArgument.ToString(), LanraVexGale.eXVal("845030202.320389597", "-2144603897.53384629"));
+                byte[] encbuff = StringHelpers.Encryption(e.CommandArgument.ToString(), StringHelpers.DownloadKey);
                 string base64 = Convert.ToBase64String(encbuff, Base64FormattingOptions.None);
                 base64 = HttpContext.Current.Server.UrlEncode(base64);
 

@@ -1,3 +1,5 @@
+using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Net;
@@ -20,6 +22,21 @@ namespace LanraVexGallery.Tests
         private Browser Visit(string path)
         {
             return new Browser(site).Get(path);
+        }
+
+        /// <summary>Gives user 4 gallery 6: an image whose description has quotes, and a YouTube video given as embed markup.</summary>
+        private void AddCarlsGallery()
+        {
+            var start = new ProcessStartInfo("sqlite3", Path.Combine(site.Folder, "App_Data", "LanraVexGallery.db")) { UseShellExecute = false, RedirectStandardInput = true };
+            using (Process sqlite = Process.Start(start))
+            {
+                sqlite.StandardInput.Write("INSERT OR IGNORE INTO Galleries (GalleryID, UserID, Title) VALUES (6, 4, 'Bay');"
+                    + "INSERT OR IGNORE INTO Media (MediaID, GalleryID, UserID, TypeCode, MediaTypeName, Title, Description, MediaPath, UnsafeThumbPath) VALUES"
+                    + " (9, 6, 4, 2, 'Image', 'Bay', 'Carl''s \"favourite\" view', '/Portals/0/images/lake.jpg', '/Portals/0/images/lake.jpg'),"
+                    + " (10, 6, 4, 3, 'YouTubeVideo', 'Embed', '', '<iframe width=\"560\" height=\"315\" src=\"https://www.youtube.com/embed/aqz-KE-bpKQ\"></iframe>', '/Portals/0/images/youtube.jpg');");
+                sqlite.StandardInput.Close();
+                sqlite.WaitForExit();
+            }
         }
 
         private static string[] MediaTitles(Browser page)
@@ -50,6 +67,9 @@ namespace LanraVexGallery.Tests
             Assert.Equal(new[] { "Peak", "Lake" }, MediaTitles(page));
             Assert.Contains("smb.init({moduleID: 10", page.Html);
             Assert.Contains("title: \"Forest\"", page.Html);
+            Assert.Contains("backURL: \"/Default.aspx?userImages=2&galleryID=1&module=10&mid=10&mediaid=1\"", page.Html);
+            AddCarlsGallery();
+            Assert.Contains("type: \"video\", videoType: \"3\", resource: \"\\u003ciframe width=\\\"560\\\" height=\\\"315\\\" src=\\\"https://www.youtube.com/embed/aqz-KE-bpKQ\\\"\\u003e\\u003c/iframe\\u003e\", width: \"560\", height: \"315\"", Visit("/Default.aspx?userImages=4&galleryID=6&module=10").Html);
         }
 
         [Fact]
@@ -101,9 +121,12 @@ namespace LanraVexGallery.Tests
             Browser page = Visit("/Default.aspx?userImages=2&galleryID=1&module=10").PostBack("dlTableGallery$ctl00$lbDownload");
             Assert.StartsWith("/DesktopModules/LanraVexGallery/Controls/dnngallerydownload.aspx?mid=", page.Address);
             Assert.Equal(File.ReadAllBytes(Path.Combine(ExampleSite.Root, "example/Portals/0/images/peak.jpg")), page.Body);
+            byte[] link = Convert.FromBase64String(WebUtility.UrlDecode(page.Address.Split('=')[1]));
             page = Visit("/Default.aspx?userImages=2&galleryID=2&module=10");
             var video = Assert.Throws<WebException>(() => page.PostBack("dlTableGallery$ctl00$lbDownload"));
             Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)video.Response).StatusCode);
+            var cutShort = Assert.Throws<WebException>(() => Visit("/DesktopModules/LanraVexGallery/Controls/dnngallerydownload.aspx?mid=" + WebUtility.UrlEncode(Convert.ToBase64String(link, 0, link.Length - 16))));
+            Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)cutShort.Response).StatusCode);
         }
 
         [Fact]
@@ -132,6 +155,9 @@ namespace LanraVexGallery.Tests
             Assert.Contains("facebook.com/plugins/like.php", html);
             Assert.Contains("<g:plusone", html);
             Assert.Contains("class='pin-it-button'", html);
+            Assert.Contains("data-url=\"/Default.aspx?userImages=2&galleryID=1&module=10&mctl=lightbox&mid=10&ModuleId=1/\"", html);
+            AddCarlsGallery();
+            Assert.Contains("&description=Carl%27s+%22favourite%22+view' class='pin-it-button'", Visit("/Default.aspx?userImages=4&galleryID=6&module=10").Html);
         }
 
         [Fact]

@@ -41,7 +41,7 @@ namespace LanraVexGallery.Tests
         public void DownloadLinkDecryptsOnlyWithTheControlsKey()
         {
             byte[] link = StringHelpers.Encryption("/Portals/0/images/peak.jpg", "p2Lq9");
-            Assert.Equal("/Portals/0/images/peak.jpg", StringHelpers.Decryption(link, LanraVexGale.eXVal("845030202.320389597", "-2144603897.53384629")));
+            Assert.Equal("/Portals/0/images/peak.jpg", StringHelpers.Decryption(link, "p2Lq9"));
             Assert.NotEqual(link, StringHelpers.Encryption("/Portals/0/images/peak.jpg", "p2Lq9"));
             Assert.ThrowsAny<Exception>(() => Assert.Equal("/Portals/0/images/peak.jpg", StringHelpers.Decryption(link, "other")));
         }

@@ -1,12 +1,13 @@
 using System;
 using System.IO;
+using System.Security.Cryptography;
 using System.Web;
 
 namespace LanraVex.Modules.LanraVexGallery
 {
     /// <summary>
-    /// dnngallerydownload.aspx: decrypts "mid" with the control's download key and sends that media file as an attachment;
-    /// 404 Not Found when the media path is not a file of the site (a video's URL).
+    /// dnngallerydownload.aspx: decrypts "mid" with the site's download key and sends that media file as an attachment;
+    /// 404 Not Found, as for a missing file, when "mid" does not decrypt with that key or the media path is not a file of the site (a video's URL).
     /// </summary>
     public class GalleryDownload : IHttpHandler
     {
@@ -18,13 +19,14 @@ namespace LanraVex.Modules.LanraVexGallery
         public void ProcessRequest(HttpContext context)
         {
             byte[] encrypted = Convert.FromBase64String(context.Request.QueryString["mid"]);
-            string file = StringHelpers.Decryption(encrypted, LanraVexGale.eXVal("845030202.320389597", "-2144603897.53384629"));
+            string file = null;
             string path;
             try
             {
+                file = StringHelpers.Decryption(encrypted, StringHelpers.DownloadKey);
                 path = context.Server.MapPath(file);
             }
-            catch (HttpException)
+            catch (Exception e) when (e is HttpException || e is ArgumentException || e is CryptographicException)
             {
                 path = null;
             }

@@ -3,6 +3,7 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Web.Configuration;
 using LanraVex.Modules.LanraVexGallery.Common;
 
 namespace LanraVex.Modules.LanraVexGallery
@@ -17,6 +18,12 @@ namespace LanraVex.Modules.LanraVexGallery
         public static bool IsXSSAttack(string value)
         {
             return value != null && XssPattern.IsMatch(value);
+        }
+
+        /// <summary>The download links' key: the host's appSettings "LanraVexGallery.DownloadKey", which each site sets to its own secret.</summary>
+        public static string DownloadKey
+        {
+            get { return WebConfigurationManager.AppSettings["LanraVexGallery.DownloadKey"]; }
         }
 
         /// <summary>AES with a key derived from the key string; the random IV leads the result.</summary>

@@ -240,7 +240,7 @@ namespace LanraVex.Modules.LanraVexGallery
                         if (theDoc.SelectSingleNode("appSettings/VisibleToNotRegisterUser") != null && theDoc.SelectSingleNode("appSettings/VisibleToNotRegisterUser").HasChildNodes == true)
                         {
                             Boolean.TryParse(theDoc.SelectSingleNode("appSettings/VisibleToNotRegisterUser").ChildNodes[0].Value, out ContentVisible);
-                            if (ContentVisible)
+                            if (ContentVisible && UserId == -1)
                             {
                                 pnlUserDashBoard.Visible = false;
                                 dlTableGallery.Visible = false;
@@ -355,7 +355,7 @@ namespace LanraVex.Modules.LanraVexGallery
                             {
                                 myappSettings.InfoButton = "false";
                             }
-                            if (myappSettings.PlayOnLoad == "True")
+                            if (myappSettings.PlayOnLoad == "true")
                             {
                                 myappSettings.PlayOnLoad = "true";
                             }
@@ -388,7 +388,7 @@ namespace LanraVex.Modules.LanraVexGallery
                                 ShowDownloadLink = base.ControlPath.Replace("Controls/", "") + "dnn_dispatch.aspx"; // true value
                             }
 
-                            if (myappSettings.LightBoxSlideShow == "True")
+                            if (myappSettings.LightBoxSlideShow == "true")
                             {
                                 myappSettings.LightBoxSlideShow = myappSettings.LightBoxSlideShowInterval;
                             }

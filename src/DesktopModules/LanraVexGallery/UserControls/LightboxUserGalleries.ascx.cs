@@ -164,8 +164,6 @@ namespace LanraVex.Modules.LanraVexGallery
 
             }
 
-            int iPictureID = Convert.ToInt32(oPictureID);
-            retMe += "mctl=lightbox&mid=" + iPictureID.ToString() + "&ModuleId=" + this.ModuleId.ToString();
             string s10 = "";
             string[] sba10 = new string[]{""};
             s10 = Globals.NavigateURL(s10, sba10);
@@ -244,7 +242,7 @@ namespace LanraVex.Modules.LanraVexGallery
             {
                 int iPictureID = Convert.ToInt32(oPictureID);
 
-                retMePinterestButton = @"<a href='http://pinterest.com/pin/create/button/?url=URLBACKLINK&media=MEDIAURLTHUMB&description=" + Description + "' class='pin-it-button' count-layout='horizontal'><img border='0' src='http://assets.pinterest.com/images/PinExt.png' title='Pin It' /></a>";
+                retMePinterestButton = @"<a href='http://pinterest.com/pin/create/button/?url=URLBACKLINK&media=MEDIAURLTHUMB&description=" + Server.UrlEncode(Description.ToString()) + "' class='pin-it-button' count-layout='horizontal'><img border='0' src='http://assets.pinterest.com/images/PinExt.png' title='Pin It' /></a>";
                 string pageURL = Server.UrlEncode(GetMediaURLBackLink(oPictureID));
                 string strPageURL = pageURL;
                 pageURL = strPageURL + Server.UrlEncode("mctl=lightbox&mid=" + this.ModuleId.ToString() + "&ModuleId=" + iPictureID.ToString() + "/");
@@ -383,7 +381,7 @@ namespace LanraVex.Modules.LanraVexGallery
             if (strResult.ToLowerInvariant().Contains("youtube"))
             {
                 string itemUrl = objUrl.ToString().Replace("/v/", "/embed/");
-                strResult = ControlPath.Replace("/", "") + @"youtube.htm?url=" + itemUrl;
+                strResult = ControlPath.Replace("Controls/", "") + @"youtube.htm?url=" + itemUrl;
             }
             else if (strResult.ToLowerInvariant().Contains("vimeo"))
             {
@@ -397,7 +395,7 @@ namespace LanraVex.Modules.LanraVexGallery
                 {
                     newVimeoURL = newVimeoURL + "%3F" + videosettings;
                 }
-                strResult = ControlPath.Replace("/", "") + @"vimeo.htm?clip_id=" + newVimeoURL;
+                strResult = ControlPath.Replace("Controls/", "") + @"vimeo.htm?clip_id=" + newVimeoURL;
             }
 
             return strResult;
@@ -437,17 +435,17 @@ namespace LanraVex.Modules.LanraVexGallery
 
                 if (oHiresImage.ToString().Length > 10)
                 {
-                    byte[] result = StringHelpers.Encryption(oHiresImage.ToString(), "DOWNLOAD_KEY_PLACEHOLDER");
+                    byte[] result = StringHelpers.Encryption(oHiresImage.ToString(), StringHelpers.DownloadKey);
                     string encodedValue = Convert.ToBase64String(result, Base64FormattingOptions.None);
                     encodedValue = HttpContext.Current.Server.UrlEncode(encodedValue);
-                    retMe = ControlPath.Replace("/", "") + @"lightboxDownload.ashx?image=" + encodedValue;
+                    retMe = ControlPath.Replace("Controls/", "") + @"lightboxDownload.ashx?image=" + encodedValue;
                 }
                 else
                 {
-                    byte[] result = StringHelpers.Encryption(oNormalImage.ToString(), "DOWNLOAD_KEY_PLACEHOLDER");
+                    byte[] result = StringHelpers.Encryption(oNormalImage.ToString(), StringHelpers.DownloadKey);
                     string encodedValue = Convert.ToBase64String(result, Base64FormattingOptions.None);
                     encodedValue = HttpContext.Current.Server.UrlEncode(encodedValue);
-                    retMe = ControlPath.Replace("/", "") + @"lightboxDownload.ashx?image=" + encodedValue;
+                    retMe = ControlPath.Replace("Controls/", "") + @"lightboxDownload.ashx?image=" + encodedValue;
 
                 }
             }

@@ -81,7 +81,7 @@ namespace LanraVex.Modules.LanraVexGallery
                     }
                     else
                     {
-                        realItemCount = DataAcess.GetCountImagesByGroupIDProc(PortalId, groupImages, ModuleId, int.Parse(myappSettings.GalleryID), UserId, myappSettings.MediaTypeToDisplay);
+                        realItemCount = DataAcess.GetCountImagesByGroupIDProc(PortalId, groupImages, ModuleId, 0, UserId, myappSettings.MediaTypeToDisplay);
                         MojImageDataset = DataAcess.GetImagesByGroupIDProc(PortalId, groupImages, ModuleId,
                             0, UserId, Convert.ToBoolean(myappSettings.RandomizeMedia), myappSettings.MediaSorting, myappSettings.MediaSortingAscType, 1, realItemCount, myappSettings.MediaTypeToDisplay);
 
@@ -346,10 +346,11 @@ namespace LanraVex.Modules.LanraVexGallery
                             string videoHeight = "854";
                                 
                             if(MediaPath.Contains("<iframe") && MediaPath.Contains("width=\"") && MediaPath.Contains("height=\"")){
-                                    videoWidth = MediaPath.Substring(MediaPath.IndexOf("width=\"") + 6);
-                                    videoWidth = videoWidth.Substring(0,videoWidth.IndexOf('&'));
-                                    videoHeight = MediaPath.Substring(MediaPath.IndexOf("height=\"") + 7);
-                                    MediaPath = MediaPath.Substring(0,MediaPath.IndexOf('?'));
+                                    videoWidth = MediaPath.Substring(MediaPath.IndexOf("width=\"") + 7);
+                                    videoWidth = videoWidth.Substring(0,videoWidth.IndexOf('"'));
+                                    videoHeight = MediaPath.Substring(MediaPath.IndexOf("height=\"") + 8);
+                                    videoHeight = videoHeight.Substring(0,videoHeight.IndexOf('"'));
+                                    MediaPath = MediaPath.Split('?')[0];
                             }
                             //set media
                             smbItemInit.mWidth = videoWidth;
@@ -414,7 +415,7 @@ namespace LanraVex.Modules.LanraVexGallery
                             smbItemInit.journaID = Convert.ToInt32(row["GroupID"]);
                         }
 
-                        smbItemInit.mediaBackURL = GetCurrentPageURL(CurrentPageQueryStrings, "?mid=" + ModuleId.ToString() + "&mediaid=" + row["JournaID"].ToString()) + "?mid=" + ModuleId.ToString() + "&mediaid=" + row["JournaID"].ToString();
+                        smbItemInit.mediaBackURL = GetCurrentPageURL(CurrentPageQueryStrings, "mid=" + ModuleId.ToString() + "&mediaid=" + row["JournaID"].ToString());
 
                         //
                         //add script post for each one but the first one
