@@ -1,9 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
+using Mono.Data.Sqlite;
 using Xunit;
 
 namespace LanraVexGallery.Tests
@@ -27,15 +27,14 @@ namespace LanraVexGallery.Tests
         /// <summary>Gives user 4 gallery 6: an image whose description has quotes, and a YouTube video given as embed markup.</summary>
         private void AddCarlsGallery()
         {
-            var start = new ProcessStartInfo("sqlite3", Path.Combine(site.Folder, "App_Data", "LanraVexGallery.db")) { UseShellExecute = false, RedirectStandardInput = true };
-            using (Process sqlite = Process.Start(start))
+            using (var connection = new SqliteConnection("Data Source=" + Path.Combine(site.Folder, "App_Data", "LanraVexGallery.db")))
+            using (var command = new SqliteCommand("INSERT OR IGNORE INTO Galleries (GalleryID, UserID, Title) VALUES (6, 4, 'Bay');"
+                + "INSERT OR IGNORE INTO Media (MediaID, GalleryID, UserID, TypeCode, MediaTypeName, Title, Description, MediaPath, UnsafeThumbPath) VALUES"
+                + " (9, 6, 4, 2, 'Image', 'Bay', 'Carl''s \"favourite\" view', '/Portals/0/images/lake.jpg', '/Portals/0/images/lake.jpg'),"
+                + " (10, 6, 4, 3, 'YouTubeVideo', 'Embed', '', '<iframe width=\"560\" height=\"315\" src=\"https://www.youtube.com/embed/aqz-KE-bpKQ\"></iframe>', '/Portals/0/images/youtube.jpg');", connection))
             {
-                sqlite.StandardInput.Write("INSERT OR IGNORE INTO Galleries (GalleryID, UserID, Title) VALUES (6, 4, 'Bay');"
-                    + "INSERT OR IGNORE INTO Media (MediaID, GalleryID, UserID, TypeCode, MediaTypeName, Title, Description, MediaPath, UnsafeThumbPath) VALUES"
-                    + " (9, 6, 4, 2, 'Image', 'Bay', 'Carl''s \"favourite\" view', '/Portals/0/images/lake.jpg', '/Portals/0/images/lake.jpg'),"
-                    + " (10, 6, 4, 3, 'YouTubeVideo', 'Embed', '', '<iframe width=\"560\" height=\"315\" src=\"https://www.youtube.com/embed/aqz-KE-bpKQ\"></iframe>', '/Portals/0/images/youtube.jpg');");
-                sqlite.StandardInput.Close();
-                sqlite.WaitForExit();
+                connection.Open();
+                command.ExecuteNonQuery();
             }
         }
 
