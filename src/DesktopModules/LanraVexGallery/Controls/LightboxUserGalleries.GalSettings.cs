@@ -8,14 +8,6 @@ namespace LanraVex.Modules.LanraVexGallery
     using DotNetNuke.Entities.Modules;
     using DotNetNuke.Entities.Users;
 
-    #region Using Directives
-
-    using System;
-
-    #endregion
-
-    
-
     public partial class DesktopModules_LanraVexGallery_Controls_LightboxUserGalleries : PortalModuleBase
     {
         [System.Xml.Serialization.XmlRoot(ElementName = "GallerySettings")]
@@ -280,12 +272,5 @@ namespace LanraVex.Modules.LanraVexGallery
             [System.Xml.Serialization.XmlElement(ElementName = "InitialVolume")]
             public string InitialVolume { get; set; }
         }
-
-
-
-
-
-
-
     }
 }

@@ -14,10 +14,6 @@ namespace LanraVex.Modules.LanraVexGallery
 {
 	public partial class DesktopModules_LanraVexGallery_Controls_LightboxUserGalleries : PortalModuleBase
 	{
-
-        #region inserted code
-
-
         void LoadGalleryImages()
         {
             try
@@ -554,7 +550,5 @@ namespace LanraVex.Modules.LanraVexGallery
             }
 
         }
-
-        #endregion
     }
 }
