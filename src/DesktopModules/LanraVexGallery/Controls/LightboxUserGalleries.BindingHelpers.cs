@@ -154,10 +154,8 @@ namespace LanraVex.Modules.LanraVexGallery
             string strDisplayName = "";
             try
             {
-                UserController uctrl = new UserController();
-                UserInfo usefo = new UserInfo();
-                usefo = uctrl.GetUser(PortalId, Convert.ToInt32(oUserID));
-                strDisplayName = usefo.DisplayName;
+                UserInfo owner = new UserController().GetUser(PortalId, Convert.ToInt32(oUserID));
+                strDisplayName = owner.DisplayName;
             }
             catch (Exception)
             {
@@ -191,8 +189,7 @@ namespace LanraVex.Modules.LanraVexGallery
 
             if (objGalleryID != null && objGalleryID != DBNull.Value)
             {
-                DataSet FirstPictureInFullGallery = new DataSet();
-                FirstPictureInFullGallery = LanraVex.Modules.LanraVexGallery.DataAcess.GetImagesFromGalleryTop1(PortalId, int.Parse(objGalleryID.ToString()));
+                DataSet FirstPictureInFullGallery = LanraVex.Modules.LanraVexGallery.DataAcess.GetImagesFromGalleryTop1(PortalId, int.Parse(objGalleryID.ToString()));
                 try
                 {
                     string imgFilename = FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[8].ToString().Substring(FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[8].ToString().LastIndexOf("/") + 1);
@@ -210,17 +207,16 @@ namespace LanraVex.Modules.LanraVexGallery
                     else
                     {
                         //check to see if file exists in the parent folder
-                        string hasEntity = this.PortalSettings.HomeDirectory.ToString() + "gallery/" + ModuleId + "/" + myappSettings.DisplayType + "/" + "htmlgal_" + imgFilename;
-                        if (File.Exists(Server.MapPath(hasEntity)))
+                        string parentFolderThumb = this.PortalSettings.HomeDirectory.ToString() + "gallery/" + ModuleId + "/" + myappSettings.DisplayType + "/" + "htmlgal_" + imgFilename;
+                        if (File.Exists(Server.MapPath(parentFolderThumb)))
                         {
-                            File.Copy(Server.MapPath(hasEntity), Server.MapPath(firstOne));
+                            File.Copy(Server.MapPath(parentFolderThumb), Server.MapPath(firstOne));
                         }
                         else
                         {
 
                             //no thumb exists at all!
                             int referenceImageIndex = 9;
-                            string hmm = FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[9].ToString();
 
                             if (FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[11].ToString() == "Add Link")
                             {
@@ -258,11 +254,11 @@ namespace LanraVex.Modules.LanraVexGallery
 
         protected string LinkOrLightbox(object oFilename, object oMediaUrl, object oPictureID)
         {
-            string tetetet = "";
+            string link = "";
 
             if (oFilename != null && oFilename != DBNull.Value)
             {
-                tetetet = oFilename.ToString();
+                link = oFilename.ToString();
                 
                 if ((oMediaUrl != null) && (oMediaUrl != DBNull.Value) && (oMediaUrl != "") && (myappSettings.OpenMediaUrl == "True"))
                 {
@@ -273,18 +269,17 @@ namespace LanraVex.Modules.LanraVexGallery
                     }
 
                     //granular localization
-                    tetetet = oMediaUrl.ToString();
+                    link = oMediaUrl.ToString();
                     string currentculture = System.Threading.Thread.CurrentThread.CurrentCulture.ToString();
-                    tetetet = oMediaUrl.ToString();
                     int picId = Convert.ToInt32(oPictureID);
                     if (LanraVex.Modules.LanraVexGallery.DataAcess.CheckForMediaContentLocalization(picId, currentculture, PortalId))
                     {
-                        tetetet = LanraVex.Modules.LanraVexGallery.DataAcess.SelectLocalizedMediaURL(picId, currentculture, PortalId);
+                        link = LanraVex.Modules.LanraVexGallery.DataAcess.SelectLocalizedMediaURL(picId, currentculture, PortalId);
                     }
                 }
 
             }
-            return tetetet;
+            return link;
         }
 
         protected string RelLink()
@@ -350,7 +345,6 @@ namespace LanraVex.Modules.LanraVexGallery
                 if (!string.IsNullOrEmpty(mediaURL))
                 {
                     mediaURL = "/" + mediaURL.Remove(mediaURL.Length - 1);
-                    mediaURL = mediaURL.Replace("/", "/");
                 }
 
                 mediaURL = DotNetNuke.Services.Url.FriendlyUrl.FriendlyUrlProvider.Instance().FriendlyUrl(new TabController().GetTab(TabId, PortalId, false), "nge" + TabId.ToString() + mediaURL);
@@ -561,85 +555,83 @@ namespace LanraVex.Modules.LanraVexGallery
 
         protected string RepNames(object vidType, object embedCode)
         {
-            string blah = "value";
-            string temp1 = vidType.ToString();
-            string temp2 = embedCode.ToString();
+            string result = "value";
+            string videoType = vidType.ToString();
 
             string theight = GetVideoHeight(vidType, embedCode);
             string twidth = GetVideoWidth(vidType, embedCode);
 
-            if (temp1 == "Flashorvideo")
+            if (videoType == "Flashorvideo")
             {
-                int t1 = int.Parse(twidth);
-                t1 = t1 + 10;
-                int t2 = int.Parse(theight);
-                t2 = t2 + 30;
-                blah = "width=" + t1.ToString() + "&playerheightmedia=" + t2.ToString();
+                int playerWidth = int.Parse(twidth);
+                playerWidth = playerWidth + 10;
+                int playerHeight = int.Parse(theight);
+                playerHeight = playerHeight + 30;
+                result = "width=" + playerWidth.ToString() + "&playerheightmedia=" + playerHeight.ToString();
             }
-            return blah;
+            return result;
         }
 
         protected string RepNamesFlow(object vidType, object embedCode)
         {
-            string blah = "value";
-            string temp1 = vidType.ToString();
-            string temp2 = embedCode.ToString();
+            string result = "value";
+            string videoType = vidType.ToString();
 
             string theight = GetVideoHeight(vidType, embedCode);
             string twidth = GetVideoWidth(vidType, embedCode);
 
-            if (temp1 == "Flashorvideo")
+            if (videoType == "Flashorvideo")
             {
-                int t1 = int.Parse(twidth);
-                t1 = t1 + 5;
-                int t2 = int.Parse(theight);
-                t2 = t2 + 5;
-                blah = "width=" + t1.ToString() + "&playerheightmedia=" + t2.ToString();
+                int playerWidth = int.Parse(twidth);
+                playerWidth = playerWidth + 5;
+                int playerHeight = int.Parse(theight);
+                playerHeight = playerHeight + 5;
+                result = "width=" + playerWidth.ToString() + "&playerheightmedia=" + playerHeight.ToString();
             }
-            return blah;
+            return result;
         }
 
         protected string RepVidNames(object vidType, object embedCode)
         {
-            string blah = "value";
-            string temp1 = vidType.ToString();
-            string temp2 = embedCode.ToString();
+            string result = "value";
+            string videoType = vidType.ToString();
+            string code = embedCode.ToString();
 
-            if (temp1 == "Flashorvideo")
+            if (videoType == "Flashorvideo")
             {
-                blah = temp2.Replace("_w_", "width");
-                blah = blah.Replace("_h_", "height");
+                result = code.Replace("_w_", "width");
+                result = result.Replace("_h_", "height");
 
             }
-            return blah;
+            return result;
         }
 
         protected string GetVideoWidth(object vidType, object embedCode)
         {
-            string blah = "";
-            string temp1 = vidType.ToString();
-            string temp2 = embedCode.ToString();
-            if (temp1 == "Flashorvideo")
+            string result = "";
+            string videoType = vidType.ToString();
+            string code = embedCode.ToString();
+            if (videoType == "Flashorvideo")
             {
-                blah = temp2.Substring(temp2.IndexOf("width") + 6);
-                if (blah.Contains("&"))
+                result = code.Substring(code.IndexOf("width") + 6);
+                if (result.Contains("&"))
                 {
-                    blah = blah.Substring(0, blah.IndexOf("&"));
+                    result = result.Substring(0, result.IndexOf("&"));
                 }
             }
-            return blah;
+            return result;
         }
 
         protected string GetVideoHeight(object vidType, object embedCode)
         {
-            string blah = "";
-            string temp1 = vidType.ToString();
-            string temp2 = embedCode.ToString();
-            if (temp1 == "Flashorvideo")
+            string result = "";
+            string videoType = vidType.ToString();
+            string code = embedCode.ToString();
+            if (videoType == "Flashorvideo")
             {
-                blah = temp2.Substring(temp2.IndexOf("height") + 7);
+                result = code.Substring(code.IndexOf("height") + 7);
             }
-            return blah;
+            return result;
         }
 
         protected bool TitleToDisplay(object o, object oPictureID)
@@ -662,8 +654,8 @@ namespace LanraVex.Modules.LanraVexGallery
                 {
                     if ((myappSettings.NGShowName != "False"))
                     {
-                        string jdjdj = o.ToString();
-                        if (jdjdj.Length > 0)
+                        string text = o.ToString();
+                        if (text.Length > 0)
                         { return true; }
                     }
 
@@ -698,8 +690,8 @@ namespace LanraVex.Modules.LanraVexGallery
 
                     if ((myappSettings.NGShowdescription != "False"))
                     {
-                        string jdjdj = o.ToString();
-                        if (jdjdj.Length > 0)
+                        string text = o.ToString();
+                        if (text.Length > 0)
                         { return true; }
                     }
 
@@ -710,28 +702,28 @@ namespace LanraVex.Modules.LanraVexGallery
 
         }
 
-        protected string TitleClass(object o, object o2, object oPictureID)
+        protected string TitleClass(object oTitle, object oDescription, object oPictureID)
         {
-            if (o != null)
+            if (oTitle != null)
             {
-                if (o != DBNull.Value)
+                if (oTitle != DBNull.Value)
                 {
-                    string stner = o.ToString();
-                    string stner1 = o2.ToString();
+                    string title = oTitle.ToString();
+                    string description = oDescription.ToString();
 
-                    if (ShowDescription(o2, oPictureID) != "" && showMediaDescription)
+                    if (ShowDescription(oDescription, oPictureID) != "" && showMediaDescription)
                     {
                         return "tial";
                     }
 
-                    if (ShowTitle(o, oPictureID) != "" && showMediaTitle)
+                    if (ShowTitle(oTitle, oPictureID) != "" && showMediaTitle)
                     {
                         return "tial";
                     }
 
-                    if (stner.Length > 0 && showMediaTitle)
+                    if (title.Length > 0 && showMediaTitle)
                     { return "tial"; }
-                    if (stner1.Length > 0 && showMediaDescription)
+                    if (description.Length > 0 && showMediaDescription)
                     { return "tial"; }
                 }
             }
