@@ -143,34 +143,27 @@ namespace LanraVex.Modules.LanraVexGallery
                 /**** SAFE GUARD --- Check for on Site request... ***/
                 if (key !=null && !StringHelpers.IsXSSAttack(key))
                 {
-                    if (key!= null && !StringHelpers.IsXSSAttack(key))
+                    if (key.ToLowerInvariant() != "actions"
+                        && key.ToLowerInvariant() != "backurl"
+                        && key.ToLowerInvariant() != "sdk"
+                        && key.ToLowerInvariant() != "pictureidbackup"
+                        && key.ToLowerInvariant() != "isnestedopen")
                     {
-                        if (key.ToLowerInvariant() != "actions"
-                            && key.ToLowerInvariant() != "backurl"
-                            && key.ToLowerInvariant() != "sdk"
-                            && key.ToLowerInvariant() != "pictureidbackup"
-                            && key.ToLowerInvariant() != "isnestedopen")
-                        {
-                            string p = Request.QueryString[key];
+                        string p = Request.QueryString[key];
 
-                            if (!StringHelpers.IsXSSAttack(p))
-                            {
-                                retMe += key + "="
-                             + p + "&";
-                            }
+                        if (!StringHelpers.IsXSSAttack(p))
+                        {
+                            retMe += key + "="
+                         + p + "&";
                         }
                     }
                 }
 
             }
 
-            string s10 = "";
-            string[] sba10 = new string[]{""};
-            s10 = Globals.NavigateURL(s10, sba10);
+            string pageURL = Globals.NavigateURL("", new string[] { "" });
 
-            string returnValue = s10 + "?" + retMe;
-
-            return returnValue;
+            return pageURL + "?" + retMe;
         }
         /// <summary>
         /// Facebook iFrame button
@@ -186,8 +179,7 @@ namespace LanraVex.Modules.LanraVexGallery
                 retMeIframeLikeButton = @"<iframe  allowtransparency='true' frameborder='0'  scrolling='no' style='height:60px;'  src=""http://www.facebook.com/plugins/like.php?href=URLBACKLINK""></iframe>";
                 string mediaURLBackLink = GetMediaURLBackLink(oPictureID);
                 string pageURL = Server.UrlEncode(mediaURLBackLink);
-                string strPageURL = pageURL;
-                pageURL = strPageURL + Server.UrlEncode("mctl=lightbox&mid=" + this.ModuleId.ToString() + "&ModuleId=" + iPictureID.ToString() + "/");
+                pageURL = pageURL + Server.UrlEncode("mctl=lightbox&mid=" + this.ModuleId.ToString() + "&ModuleId=" + iPictureID.ToString() + "/");
                 retMeIframeLikeButton = retMeIframeLikeButton.Replace("URLBACKLINK", pageURL);
             }
 
@@ -244,8 +236,7 @@ namespace LanraVex.Modules.LanraVexGallery
 
                 retMePinterestButton = @"<a href='http://pinterest.com/pin/create/button/?url=URLBACKLINK&media=MEDIAURLTHUMB&description=" + Server.UrlEncode(Description.ToString()) + "' class='pin-it-button' count-layout='horizontal'><img border='0' src='http://assets.pinterest.com/images/PinExt.png' title='Pin It' /></a>";
                 string pageURL = Server.UrlEncode(GetMediaURLBackLink(oPictureID));
-                string strPageURL = pageURL;
-                pageURL = strPageURL + Server.UrlEncode("mctl=lightbox&mid=" + this.ModuleId.ToString() + "&ModuleId=" + iPictureID.ToString() + "/");
+                pageURL = pageURL + Server.UrlEncode("mctl=lightbox&mid=" + this.ModuleId.ToString() + "&ModuleId=" + iPictureID.ToString() + "/");
                 string MediaURLThumb = "";
                 if (MediaType.ToString() == "3")
                 {
@@ -266,9 +257,9 @@ namespace LanraVex.Modules.LanraVexGallery
         /// </summary>
         /// <param name="oThumbCreated"></param>
         /// <param name="oFileName"></param>
-        /// <param name="o"></param>
+        /// <param name="oThumbName"></param>
         /// <returns></returns>
-        protected string GetThumbPath(object o, object oPictureID, object oThumbCreated, object oFileName, object oThumbUrl, object oMediaInfo)
+        protected string GetThumbPath(object oThumbName, object oPictureID, object oThumbCreated, object oFileName, object oThumbUrl, object oMediaInfo)
         {
             string retMe = "";
             string myPictureFileName = "";
@@ -321,7 +312,7 @@ namespace LanraVex.Modules.LanraVexGallery
             }
             if (myPictureFileName == "")
             {
-                myPictureFileName = oPictureID.ToString() + o.ToString();
+                myPictureFileName = oPictureID.ToString() + oThumbName.ToString();
             }
             retMe = PortalSettings.HomeDirectory.ToString() + @"gallery/" + ModuleId.ToString() + "/" + myappSettings.DisplayType + "/" + myPictureFileName;
 
@@ -334,11 +325,11 @@ namespace LanraVex.Modules.LanraVexGallery
         /// <returns></returns>
         protected string GetMediaInfo(object objGalleryID)
         {
-            string strMediaInfo = ControlPath.Replace("/", "\\");
-            string strImage = Localization.GetString("Image", strMediaInfo);
-            string strVideo = Localization.GetString("Video", strMediaInfo);
-            string strAudio = Localization.GetString("Audio", strMediaInfo);
-            string strWebLink = Localization.GetString("WebLink", strMediaInfo);
+            string resourceRoot = ControlPath.Replace("/", "\\");
+            string strImage = Localization.GetString("Image", resourceRoot);
+            string strVideo = Localization.GetString("Video", resourceRoot);
+            string strAudio = Localization.GetString("Audio", resourceRoot);
+            string strWebLink = Localization.GetString("WebLink", resourceRoot);
             int iGalleryID = Convert.ToInt32(objGalleryID);
             string strRet = "";
             int iNumMedia = DataAcess.GetNumberOfMediaInGallery(iGalleryID, "2");
