@@ -153,7 +153,6 @@ namespace LanraVex.Modules.LanraVexGallery
                         {
                             Boolean.TryParse(theDoc.SelectSingleNode("appSettings/LightboxShowFullscreen").ChildNodes[0].Value, out LightboxShowFullscreen);
                         }
-                        myappSettings.LightboxOpacity = theDoc.SelectSingleNode("appSettings/LightboxOpacity").ChildNodes[0].Value.ToString();
                         myappSettings.TooltipPosition = theDoc.SelectSingleNode("appSettings/TooltipPosition").ChildNodes[0].Value.ToString();
                         myappSettings.TargetPosition = theDoc.SelectSingleNode("appSettings/TargetPosition").ChildNodes[0].Value.ToString();
                         myappSettings.ShowEffect = theDoc.SelectSingleNode("appSettings/ShowEffect").ChildNodes[0].Value.ToString();
@@ -178,7 +177,6 @@ namespace LanraVex.Modules.LanraVexGallery
                         myappSettings.LightboxFullscreenShowNavigation = theDoc.SelectSingleNode("appSettings/LightboxFullscreenShowNavigation").ChildNodes[0].Value.ToString();
                         myappSettings.NGThumbHeight = theDoc.SelectSingleNode("appSettings/NGThumbHeight").ChildNodes[0].Value.ToString();
                         myappSettings.NGThumbWidth = theDoc.SelectSingleNode("appSettings/NGThumbWidth").ChildNodes[0].Value.ToString();
-                        myappSettings.LbNestedbackButtonPos = theDoc.SelectSingleNode("appSettings/LbNestedbackButtonPos").ChildNodes[0].Value.ToString();
                         myappSettings.PreloaderType = theDoc.SelectSingleNode("appSettings/PreloaderType").ChildNodes[0].Value.ToString().ToLowerInvariant();
                         myappSettings.OverlayGallery = theDoc.SelectSingleNode("appSettings/OverlayGallery").ChildNodes[0].Value.ToString().ToLowerInvariant();
                         myappSettings.DisplayNestedGalleries = theDoc.SelectSingleNode("appSettings/DisplayNestedGalleries").ChildNodes[0].Value.ToString();
@@ -191,7 +189,6 @@ namespace LanraVex.Modules.LanraVexGallery
                         myappSettings.AudioPlayOnLoad = theDoc.SelectSingleNode("appSettings/AudioPlayOnLoad").ChildNodes[0].Value.ToString().ToLowerInvariant();
                         myappSettings.ShowDownloadLink = theDoc.SelectSingleNode("appSettings/ShowDownloadLink").ChildNodes[0].Value.ToString();
                         myappSettings.TGSmartResize = theDoc.SelectSingleNode("appSettings/TGSmartResize").ChildNodes[0].Value.ToString();
-                        myappSettings.NestedCategory = theDoc.SelectSingleNode("appSettings/NestedCategory").ChildNodes[0].Value.ToString();
                         myappSettings.UserImagesDisplayMode = theDoc.SelectSingleNode("appSettings/UserImagesDisplayMode").ChildNodes[0].Value.ToString();
                         if (theDoc.SelectSingleNode("appSettings/NGGalResizeProportionally") != null && theDoc.SelectSingleNode("appSettings/NGGalResizeProportionally").HasChildNodes == true)
                         {
@@ -305,14 +302,14 @@ namespace LanraVex.Modules.LanraVexGallery
                         // NG (Nested) gallery 
                         if (myappSettings.DisplayType == "NestedGalleries")// ignore single gallery mode
                         {
-                            GalleryModuleSettings GMS = DataAcess.GetGalleryModuleSettings(ModuleId);// to display nested gals of installation folder
-                            if (UserId != -1 && GMS.EnableCommunityMode && UserId == userImages)
+                            GalleryModuleSettings moduleSettings = DataAcess.GetGalleryModuleSettings(ModuleId);// to display nested gals of installation folder
+                            if (UserId != -1 && moduleSettings.EnableCommunityMode && UserId == userImages)
                             {
                                     
                                     pnlUserDashBoard.Visible = true;
                                    
                             }
-                            else if (UserId != -1 && GMS.EnableCommunityMode && groupImages != 0)
+                            else if (UserId != -1 && moduleSettings.EnableCommunityMode && groupImages != 0)
                                 {
                                 UserGalleries = Localization.GetString("GroupGalleries",ControlFolder);
                                     pnlUserDashBoard.Visible = true;                               
@@ -392,10 +389,6 @@ namespace LanraVex.Modules.LanraVexGallery
                             {
                                 myappSettings.LightBoxSlideShow = myappSettings.LightBoxSlideShowInterval;
                             }
-                            if (myappSettings.LightboxOpacity.Contains(","))
-                            {
-                                myappSettings.LightboxOpacity.Replace(",", ".");
-                            }
                             pnlNestedGalleries.Visible = false;
                             pnlNestedGalleryBack.Visible = false;
                             pnlNestedGalleryBackTop.Visible = false;
@@ -453,30 +446,30 @@ namespace LanraVex.Modules.LanraVexGallery
                                     ltOpenImage.Text = sb.ToString();                                      
 
                                     Int32 i = 0;
-                                    Int32 pageid = -1;
-                                    foreach (DataRow test in MojImageDataset.Tables[0].Rows)
+                                    Int32 imagePosition = -1;
+                                    foreach (DataRow row in MojImageDataset.Tables[0].Rows)
                                     {
                        
-                                        if (test.ItemArray[0].ToString() == lightBoxImage.ToString())
+                                        if (row.ItemArray[0].ToString() == lightBoxImage.ToString())
                                         {
-                                            pageid = (i + 1);
+                                            imagePosition = (i + 1);
                                             }
                                         i++;
 
                                     }
                                     // Set the paging by processing the dataset  and the keyvalue lightboxImage
-                                    if (pageid != -1 && gvTGPagination.Visible == true)  // visible only if thumb count shows multiple pages, the if may not required but to be sure
+                                    if (imagePosition != -1 && gvTGPagination.Visible == true)  // visible only if thumb count shows multiple pages, the if may not required but to be sure
                                     {
-                                        decimal test = (decimal)pageid / (decimal)maxItems;
-                                        int ok = Convert.ToInt32(decimal.Truncate(test));
-                                        if ((decimal)ok == test)
+                                        decimal pages = (decimal)imagePosition / maxItems;
+                                        int pageIndex = Convert.ToInt32(decimal.Truncate(pages));
+                                        if (pageIndex == pages)
                                         {
-                                            ok = ok - 1;
-                                            gvTGPagination.PageIndex = ok;
+                                            pageIndex = pageIndex - 1;
+                                            gvTGPagination.PageIndex = pageIndex;
                                         }
                                         else
                                         {
-                                            gvTGPagination.PageIndex = (ok);
+                                            gvTGPagination.PageIndex = pageIndex;
                                         }
    
                                         gvTGPagination_PageIndexChanged(new Object(), new EventArgs());
