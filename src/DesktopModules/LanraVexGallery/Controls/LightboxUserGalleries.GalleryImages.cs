@@ -28,19 +28,17 @@ namespace LanraVex.Modules.LanraVexGallery
                 //get items per page
                 int itemsPerPage = int.Parse(myappSettings.TGItemsPerPage);
                 //chek results
-                int p = 0;
+                int pageIndex = 0;
                 //check if it has page index, else put 0
-                if ((Request.QueryString[UGQSIdentifier.pgKey]) != null && int.TryParse(Request.QueryString[UGQSIdentifier.pgKey], out p))
+                if ((Request.QueryString[UGQSIdentifier.pgKey]) != null && int.TryParse(Request.QueryString[UGQSIdentifier.pgKey], out pageIndex))
                 {
-                    p -= 1;
-                    if (p < 0)
+                    pageIndex -= 1;
+                    if (pageIndex < 0)
                     {
-                        p = 0;
+                        pageIndex = 0;
                     }
                 }
 
-                //calculate last image index
-                int newEndIndex = ((p * itemsPerPage) + 1);
                 int realItemCount = 1;
 
                 /////////////////////////////////
@@ -104,15 +102,15 @@ namespace LanraVex.Modules.LanraVexGallery
                 //add Show Title
                 MojImageDataset.Tables[0].Columns.Add("ShowTitle");
                 //add Title to display
-                MojImageDataset.Tables[0].Columns.Add("TitleToDisplay", System.Type.GetType("System.Boolean"));
+                MojImageDataset.Tables[0].Columns.Add("TitleToDisplay", typeof(bool));
                 //add Show Description
                 MojImageDataset.Tables[0].Columns.Add("ShowDescription");
 				//add Description to display setting
-				MojImageDataset.Tables[0].Columns.Add("DescriptionToDisplay", System.Type.GetType("System.Boolean"));
+				MojImageDataset.Tables[0].Columns.Add("DescriptionToDisplay", typeof(bool));
 				//add Image Down header
 				MojImageDataset.Tables[0].Columns.Add("ImageDownURL");
 				//add Download visible setting
-				MojImageDataset.Tables[0].Columns.Add("DownloadVisible", System.Type.GetType("System.Boolean"));
+				MojImageDataset.Tables[0].Columns.Add("DownloadVisible", typeof(bool));
 				//add facebook iframe
 				MojImageDataset.Tables[0].Columns.Add("FacebookIframeLikeButton");
 				//add Google +1
@@ -133,7 +131,7 @@ namespace LanraVex.Modules.LanraVexGallery
                 //set page size
                 gvTGPagination.PageSize = itemsPerPage;
                 gvTGPagination.DataSource = MojImageDataset.Tables[0].DefaultView;
-                gvTGPagination.PageIndex = p;
+                gvTGPagination.PageIndex = pageIndex;
                 gvTGPagination.DataBind();
                 ////////////
                 //
@@ -172,7 +170,7 @@ namespace LanraVex.Modules.LanraVexGallery
                     sSIO.moduleID = ModuleId;
                     sSIO.containerID = dlTableGallery.ClientID;
                     //require author info when the visitor is not logged in
-                    sSIO.requireAuthorInfo = UserId == -1 ? true : false;	
+                    sSIO.requireAuthorInfo = UserId == -1;	
                     //notify social group
                     sSIO.notifySocialGroup = true;
                     //put variables on item
@@ -462,14 +460,14 @@ namespace LanraVex.Modules.LanraVexGallery
                 //check number of pages
                 if(pds.Count > int.Parse(myappSettings.TGItemsPerPage)) btnNext.Enabled = true;
 
-                pds.CurrentPageIndex = p;
+                pds.CurrentPageIndex = pageIndex;
 
                 dlTableGallery.DataBind();
 
                 dlTableGallery.DataBind();
 
                 //check pagination buttons
-                if (p > 1) btnPrev.Enabled = true;
+                if (pageIndex > 1) btnPrev.Enabled = true;
                 //
                 //----------Gallery description
                 //
@@ -488,12 +486,12 @@ namespace LanraVex.Modules.LanraVexGallery
                 //
                 if (enableLocalization)
                 {
-                    string currentTimeZone = Thread.CurrentThread.CurrentCulture.ToString();
+                    string currentCulture = Thread.CurrentThread.CurrentCulture.ToString();
                     //check if content has localized content
-                    if (DataAcess.CheckForGalleryContentLocalization(int.Parse(myappSettings.GalleryID), currentTimeZone, PortalId))
+                    if (DataAcess.CheckForGalleryContentLocalization(int.Parse(myappSettings.GalleryID), currentCulture, PortalId))
                     {
-                        lblTGTitle.Text = DataAcess.SelectLocalizedGalleryTitle(int.Parse(myappSettings.GalleryID), currentTimeZone, PortalId);
-                        lblTGDescription.Text = DataAcess.SelectLocalizedGalleryDescription(int.Parse(myappSettings.GalleryID), currentTimeZone, PortalId);
+                        lblTGTitle.Text = DataAcess.SelectLocalizedGalleryTitle(int.Parse(myappSettings.GalleryID), currentCulture, PortalId);
+                        lblTGDescription.Text = DataAcess.SelectLocalizedGalleryDescription(int.Parse(myappSettings.GalleryID), currentCulture, PortalId);
                     }
                 }
 
