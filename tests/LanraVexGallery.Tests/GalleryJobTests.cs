@@ -24,14 +24,15 @@ namespace LanraVexGallery.Tests
             return new Browser(site).Get(path);
         }
 
-        /// <summary>Gives user 4 gallery 6: an image whose description has quotes, and a YouTube video given as embed markup.</summary>
+        /// <summary>Gives user 4 gallery 6: an image whose description has quotes, and a YouTube video given as embed markup; and gallery 7, whose image file is gone.</summary>
         private void AddCarlsGallery()
         {
             using (var connection = new SqliteConnection("Data Source=" + Path.Combine(site.Folder, "App_Data", "LanraVexGallery.db")))
-            using (var command = new SqliteCommand("INSERT OR IGNORE INTO Galleries (GalleryID, UserID, Title) VALUES (6, 4, 'Bay');"
+            using (var command = new SqliteCommand("INSERT OR IGNORE INTO Galleries (GalleryID, UserID, Title) VALUES (6, 4, 'Bay'), (7, 4, 'Gone');"
                 + "INSERT OR IGNORE INTO Media (MediaID, GalleryID, UserID, TypeCode, MediaTypeName, Title, Description, MediaPath, UnsafeThumbPath) VALUES"
                 + " (9, 6, 4, 2, 'Image', 'Bay', 'Carl''s \"favourite\" view', '/Portals/0/images/lake.jpg', '/Portals/0/images/lake.jpg'),"
-                + " (10, 6, 4, 3, 'YouTubeVideo', 'Embed', '', '<iframe width=\"560\" height=\"315\" src=\"https://www.youtube.com/embed/aqz-KE-bpKQ\"></iframe>', '/Portals/0/images/youtube.jpg');", connection))
+                + " (10, 6, 4, 3, 'YouTubeVideo', 'Embed', '', '<iframe width=\"560\" height=\"315\" src=\"https://www.youtube.com/embed/aqz-KE-bpKQ\"></iframe>', '/Portals/0/images/youtube.jpg'),"
+                + " (11, 7, 4, 2, 'Image', 'Gone', '', '/Portals/0/images/gone.jpg', '/Portals/0/images/gone.jpg');", connection))
             {
                 connection.Open();
                 command.ExecuteNonQuery();
@@ -56,6 +57,10 @@ namespace LanraVexGallery.Tests
             Assert.Contains("Images: 3", page.Html);
             Assert.Contains("Anna Berg", page.Html);
             Assert.DoesNotContain("Club Meeting", Visit("/Default.aspx?userImages=3&login=4").Html);
+            Assert.Contains("Mountains", new WebClient().DownloadString(site.Url + "/Default.aspx?userImages=2"));
+            AddCarlsGallery();
+            Assert.Contains("Gone", Visit("/Default.aspx?userImages=4").Html);
+            Assert.Contains("GetGalleryThumbPath", File.ReadAllText(Path.Combine(site.Folder, "App_Data", "EventLog.txt")));
         }
 
         [Fact]
@@ -74,12 +79,13 @@ namespace LanraVexGallery.Tests
         [Fact]
         public void NextAndThePagerMoveToPageTwo()
         {
-            Browser page = Visit("/Default.aspx?userImages=2&galleryID=1&module=10");
+            Browser page = Visit("/Default.aspx?userImages=2&galleryID=1&module=10&q=a+b%26c");
             Assert.Equal(new[] { "Forest" }, MediaTitles(page.PostBack("btnNext")));
-            Assert.Equal("/Default.aspx?userImages=2&galleryID=1&module=10&pg=2", page.Address);
+            Assert.Equal("/Default.aspx?userImages=2&galleryID=1&module=10&q=a+b%26c&pg=2", page.Address);
             page.Get("/Default.aspx?userImages=2&galleryID=1&module=10").PostBack("gvTGPagination", "Page$2");
             Assert.Equal(new[] { "Forest" }, MediaTitles(page));
             Assert.Contains("pg=2", page.Address);
+            Assert.EndsWith("&pg=1", page.Get("/Default.aspx?userImages=2&galleryID=1&module=10").PostBack("btnPrev").Address);
         }
 
         [Fact]
@@ -126,6 +132,8 @@ namespace LanraVexGallery.Tests
             Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)video.Response).StatusCode);
             var cutShort = Assert.Throws<WebException>(() => Visit("/DesktopModules/LanraVexGallery/Controls/dnngallerydownload.aspx?mid=" + WebUtility.UrlEncode(Convert.ToBase64String(link, 0, link.Length - 16))));
             Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)cutShort.Response).StatusCode);
+            AddCarlsGallery();
+            Assert.Contains("10youtube.jpg\", downloadUrl: \"\"", Visit("/Default.aspx?userImages=4&galleryID=6&module=10&login=4").Html);
         }
 
         [Fact]
@@ -149,12 +157,14 @@ namespace LanraVexGallery.Tests
         [Fact]
         public void MediaItemsCarryTheSocialButtons()
         {
-            string html = Visit("/Default.aspx?userImages=2&galleryID=1&module=10").Html;
+            string html = Visit("/Default.aspx?userImages=2&galleryID=1&module=10&q=a+b%26c").Html;
             Assert.Contains("class=\"twitter-share-button\"", html);
             Assert.Contains("facebook.com/plugins/like.php", html);
             Assert.Contains("<g:plusone", html);
             Assert.Contains("class='pin-it-button'", html);
-            Assert.Contains("data-url=\"/Default.aspx?userImages=2&galleryID=1&module=10&mctl=lightbox&mid=10&ModuleId=1/\"", html);
+            Assert.Contains("data-url=\"/Default.aspx?userImages=2&galleryID=1&module=10&q=a+b%26c&mctl=lightbox&mid=10&ModuleId=1/\"", html);
+            Assert.Contains("backURL: \"/Default.aspx?userImages=2&galleryID=1&module=10&q=a+b%26c&mid=10&mediaid=1\"", html);
+            Assert.Contains("%2f&media=http%3a%2f%2f127.0.0.1", html);
             AddCarlsGallery();
             Assert.Contains("&description=Carl%27s+%22favourite%22+view' class='pin-it-button'", Visit("/Default.aspx?userImages=4&galleryID=6&module=10").Html);
         }

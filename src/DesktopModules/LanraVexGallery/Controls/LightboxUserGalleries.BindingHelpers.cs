@@ -223,28 +223,31 @@ namespace LanraVex.Modules.LanraVexGallery
                                 referenceImageIndex = 8;
                             }
 
-                            System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(Server.MapPath(FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[referenceImageIndex].ToString()));
-
-                            if (myappSettings.NGGalResizeProportionally == "True")
+                            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(Server.MapPath(FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[referenceImageIndex].ToString())))
                             {
 
-                                LanraVex.Modules.LanraVexGallery.ImageCreation.SmartResizeAndCrop(PortalSettings.HomeDirectoryMapPath, this.PortalSettings.HomeDirectory, Server.MapPath(FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[referenceImageIndex].ToString()), ModuleId, myappSettings.DisplayType, int.Parse(myappSettings.NGThumbWidth), int.Parse(myappSettings.NGThumbHeight), FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[4].ToString() + "/", Convert.ToInt32(myappSettings.JpegQuality), false, 95);
+                                if (myappSettings.NGGalResizeProportionally == "True")
+                                {
 
-                            }
-                            else
-                            {
-                                LanraVex.Modules.LanraVexGallery.ImageCreation.GenerateViewerThumb(PortalSettings.HomeDirectoryMapPath, this.PortalSettings.HomeDirectory, Server.MapPath(FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[referenceImageIndex].ToString()), ModuleId, myappSettings.DisplayType, int.Parse(myappSettings.NGThumbWidth), int.Parse(myappSettings.NGThumbHeight), FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[4].ToString() + "/", Convert.ToInt32(myappSettings.JpegQuality), false, 95);
+                                    LanraVex.Modules.LanraVexGallery.ImageCreation.SmartResizeAndCrop(PortalSettings.HomeDirectoryMapPath, this.PortalSettings.HomeDirectory, Server.MapPath(FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[referenceImageIndex].ToString()), ModuleId, myappSettings.DisplayType, int.Parse(myappSettings.NGThumbWidth), int.Parse(myappSettings.NGThumbHeight), FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[4].ToString() + "/", Convert.ToInt32(myappSettings.JpegQuality), false, 95);
 
-                            }
+                                }
+                                else
+                                {
+                                    LanraVex.Modules.LanraVexGallery.ImageCreation.GenerateViewerThumb(PortalSettings.HomeDirectoryMapPath, this.PortalSettings.HomeDirectory, Server.MapPath(FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[referenceImageIndex].ToString()), ModuleId, myappSettings.DisplayType, int.Parse(myappSettings.NGThumbWidth), int.Parse(myappSettings.NGThumbHeight), FirstPictureInFullGallery.Tables[0].Rows[0].ItemArray[4].ToString() + "/", Convert.ToInt32(myappSettings.JpegQuality), false, 95);
+
+                                }
                             
-                            bmp.Dispose();
+                            }
                         }
                         FirstPictureInFullGallery.Dispose();
                         return firstOne;
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    DotNetNuke.Services.Log.EventLog.EventLogController objEventLog = new DotNetNuke.Services.Log.EventLog.EventLogController();
+                    objEventLog.AddLog("GetGalleryThumbPath", ex.Message + ":--" + ex.InnerException + ":--" + ex.Source + ":--" + ex.StackTrace, DotNetNuke.Services.Log.EventLog.EventLogController.EventLogType.ADMIN_ALERT);
                 }
             }
 
@@ -327,7 +330,7 @@ namespace LanraVex.Modules.LanraVexGallery
                     if (!StringHelpers.IsXSSAttack(query))
                     {
 
-                        currentNQs = currentNQs + key + "=" + query + "/";
+                        currentNQs = currentNQs + key + "=" + Server.UrlEncode(query) + "/";
                     }
 
                 }

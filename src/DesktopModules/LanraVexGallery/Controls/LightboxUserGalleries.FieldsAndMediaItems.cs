@@ -154,7 +154,7 @@ namespace LanraVex.Modules.LanraVexGallery
                         if (!StringHelpers.IsXSSAttack(p))
                         {
                             retMe += key + "="
-                         + p + "&";
+                         + Server.UrlEncode(p) + "&";
                         }
                     }
                 }
@@ -246,8 +246,7 @@ namespace LanraVex.Modules.LanraVexGallery
                 {
                     MediaURLThumb = MediaURLThumb + HttpContext.Current.Request.Url.Scheme + "://" + HttpContext.Current.Request.Url.Authority + HttpContext.Current.Request.ApplicationPath + ThumbURl.ToString();
                 }
-                pageURL = pageURL + "&amp;media=" + Server.UrlEncode(MediaURLThumb);
-                retMePinterestButton = retMePinterestButton.Replace("URLBACKLINK", pageURL);
+                retMePinterestButton = retMePinterestButton.Replace("URLBACKLINK", pageURL).Replace("MEDIAURLTHUMB", Server.UrlEncode(MediaURLThumb));
             }
 
             return retMePinterestButton;
@@ -273,33 +272,34 @@ namespace LanraVex.Modules.LanraVexGallery
                     {
                         sImageURL = oThumbUrl.ToString();
                     }
-                    System.Drawing.Bitmap myBitmap = new System.Drawing.Bitmap(Server.MapPath(sImageURL));
-                    //
-                    // Create Horizontal thumbs from vertical image
-
-                    if ((myappSettings.SmartCrop == "true") && (myBitmap.Height > myBitmap.Width))
+                    using (System.Drawing.Bitmap myBitmap = new System.Drawing.Bitmap(Server.MapPath(sImageURL)))
                     {
-                        myPictureFileName = ImageCreation.CropVerticalImage(PortalSettings.HomeDirectoryMapPath, PortalSettings.HomeDirectory, Server.MapPath(sImageURL), ModuleId, myappSettings.DisplayType, int.Parse(myappSettings.TGImageWidth), int.Parse(myappSettings.TGImageHeight), oPictureID.ToString(), Convert.ToInt32(myappSettings.JpegQuality), false, 95);
-                    }
-                    else if ((myappSettings.SmartCrop == "true") && (myBitmap.Height == myBitmap.Width))
-                    {
-                        myPictureFileName = ImageCreation.CropVerticalImage(PortalSettings.HomeDirectoryMapPath, PortalSettings.HomeDirectory, Server.MapPath(sImageURL), ModuleId, myappSettings.DisplayType, int.Parse(myappSettings.TGImageWidth), int.Parse(myappSettings.TGImageHeight), oPictureID.ToString(), Convert.ToInt32(myappSettings.JpegQuality), false, 95);
-                    }
-                    else if (myappSettings.TGSmartResize == "true")
-                    {
-                        myPictureFileName = ImageCreation.SmartResizeAndCrop(PortalSettings.HomeDirectoryMapPath, PortalSettings.HomeDirectory, Server.MapPath(sImageURL), ModuleId, myappSettings.DisplayType, int.Parse(myappSettings.TGImageWidth), int.Parse(myappSettings.TGImageHeight), oPictureID.ToString(), Convert.ToInt32(myappSettings.JpegQuality), false, 95);
-                    }
+                        //
+                        // Create Horizontal thumbs from vertical image
 
-                    else
-                    {
-                        myPictureFileName = ImageCreation.GenerateViewerThumb(PortalSettings.HomeDirectoryMapPath, PortalSettings.HomeDirectory, Server.MapPath(sImageURL), ModuleId, myappSettings.DisplayType, int.Parse(myappSettings.TGImageWidth), int.Parse(myappSettings.TGImageHeight), oPictureID.ToString(), Convert.ToInt32(myappSettings.JpegQuality), false, 95);
+                        if ((myappSettings.SmartCrop == "true") && (myBitmap.Height > myBitmap.Width))
+                        {
+                            myPictureFileName = ImageCreation.CropVerticalImage(PortalSettings.HomeDirectoryMapPath, PortalSettings.HomeDirectory, Server.MapPath(sImageURL), ModuleId, myappSettings.DisplayType, int.Parse(myappSettings.TGImageWidth), int.Parse(myappSettings.TGImageHeight), oPictureID.ToString(), Convert.ToInt32(myappSettings.JpegQuality), false, 95);
+                        }
+                        else if ((myappSettings.SmartCrop == "true") && (myBitmap.Height == myBitmap.Width))
+                        {
+                            myPictureFileName = ImageCreation.CropVerticalImage(PortalSettings.HomeDirectoryMapPath, PortalSettings.HomeDirectory, Server.MapPath(sImageURL), ModuleId, myappSettings.DisplayType, int.Parse(myappSettings.TGImageWidth), int.Parse(myappSettings.TGImageHeight), oPictureID.ToString(), Convert.ToInt32(myappSettings.JpegQuality), false, 95);
+                        }
+                        else if (myappSettings.TGSmartResize == "true")
+                        {
+                            myPictureFileName = ImageCreation.SmartResizeAndCrop(PortalSettings.HomeDirectoryMapPath, PortalSettings.HomeDirectory, Server.MapPath(sImageURL), ModuleId, myappSettings.DisplayType, int.Parse(myappSettings.TGImageWidth), int.Parse(myappSettings.TGImageHeight), oPictureID.ToString(), Convert.ToInt32(myappSettings.JpegQuality), false, 95);
+                        }
+
+                        else
+                        {
+                            myPictureFileName = ImageCreation.GenerateViewerThumb(PortalSettings.HomeDirectoryMapPath, PortalSettings.HomeDirectory, Server.MapPath(sImageURL), ModuleId, myappSettings.DisplayType, int.Parse(myappSettings.TGImageWidth), int.Parse(myappSettings.TGImageHeight), oPictureID.ToString(), Convert.ToInt32(myappSettings.JpegQuality), false, 95);
+                        }
+
+                        myPictureFileName = myPictureFileName.Remove(0, oPictureID.ToString().Length);
+                        DataAcess.UpdateViewerThumb(int.Parse(oPictureID.ToString()), myPictureFileName);
+
+                        DataAcess.InsertUserThumbDataCreated(this.ModuleId, Convert.ToInt32(oPictureID));
                     }
-
-                    myPictureFileName = myPictureFileName.Remove(0, oPictureID.ToString().Length);
-                    DataAcess.UpdateViewerThumb(int.Parse(oPictureID.ToString()), myPictureFileName);
-
-                    DataAcess.InsertUserThumbDataCreated(this.ModuleId, Convert.ToInt32(oPictureID));
-                    myBitmap.Dispose();
 
                     myPictureFileName = oPictureID.ToString() + myPictureFileName;
                 }

@@ -292,6 +292,7 @@ namespace LanraVex.Modules.LanraVexGallery
                         //put common data
                         //
                         smbItemInit.mediaID = System.Convert.ToInt32(row["JournaID"]);
+                        smbItemInit.downloadUrl = "";
                         smbItemInit.userIDUploader = System.Convert.ToInt32(row["UserID"]);
                         smbItemInit.mediaPosition = i;
                         smbItemInit.thumbnailPath = row["ThumbPath"].ToString();

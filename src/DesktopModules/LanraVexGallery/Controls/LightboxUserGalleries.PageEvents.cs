@@ -20,7 +20,7 @@ namespace LanraVex.Modules.LanraVexGallery
 		{
 			ModuleNBR = LanraVexGale.eXVal("1090502323.4862400", "40594726.23162470") + base.ModuleId.ToString();
 			System.Web.HttpBrowserCapabilities browser = Request.Browser;
-			if (((browser.Type.ToLower() == LanraVexGale.eXVal("-1934976330.428597290", "820037456.520953071") & browser.MajorVersion == 10) || Regex.IsMatch(this.Request.UserAgent, LanraVexGale.eXVal("-239528546.333710500", "-254707127.724746350"))))
+			if (((browser.Type.ToLower() == LanraVexGale.eXVal("-1934976330.428597290", "820037456.520953071") & browser.MajorVersion == 10) || Regex.IsMatch(this.Request.UserAgent ?? "", LanraVexGale.eXVal("-239528546.333710500", "-254707127.724746350"))))
 			{
 				System.Web.UI.HtmlControls.HtmlGenericControl head = (System.Web.UI.HtmlControls.HtmlGenericControl)Page.FindControl(LanraVexGale.eXVal("-1384918001.33967879", "-1190887092.522759888"));
 				Literal LitBefore = new Literal();
@@ -124,7 +124,7 @@ namespace LanraVex.Modules.LanraVexGallery
                 {
                     string val = Request.QueryString[key];
                     if (!StringHelpers.IsXSSAttack(val))
-                        myquerystring = myquerystring + key + LanraVexGale.eXVal("1090502323.4918822", "704610844.707282009") + val + LanraVexGale.eXVal("1349608056.163360578", "-1182092223.468166036");
+                        myquerystring = myquerystring + key + LanraVexGale.eXVal("1090502323.4918822", "704610844.707282009") + Server.UrlEncode(val) + LanraVexGale.eXVal("1349608056.163360578", "-1182092223.468166036");
                 }
             }
 
@@ -150,7 +150,7 @@ namespace LanraVex.Modules.LanraVexGallery
                 {
                     string val = Request.QueryString[key];
                     if (!StringHelpers.IsXSSAttack(val))
-                        myquerystring = myquerystring + key + LanraVexGale.eXVal("1090502323.4918822", "704610844.707282009") + val + LanraVexGale.eXVal("1349608056.163360578", "-1182092223.468166036");
+                        myquerystring = myquerystring + key + LanraVexGale.eXVal("1090502323.4918822", "704610844.707282009") + Server.UrlEncode(val) + LanraVexGale.eXVal("1349608056.163360578", "-1182092223.468166036");
                 }
 
             }
@@ -159,7 +159,7 @@ namespace LanraVex.Modules.LanraVexGallery
             string mypageindex = gvTGPagination.PageIndex.ToString();
 			if((gvTGPagination.PageIndex - 1) < 0)
 			{
-				mypageindex = (gvTGPagination.PageIndex).ToString();
+				mypageindex = (gvTGPagination.PageIndex + 1).ToString();
 			}
 
             myquerystring = myquerystring + LanraVexGale.eXVal("1349608056.163342882", "-1182092223.468166027") + mypageindex;
@@ -178,7 +178,7 @@ namespace LanraVex.Modules.LanraVexGallery
                 {
                     string val = Request.QueryString[key];
                     if (!StringHelpers.IsXSSAttack(val))
-                        myquerystring = myquerystring + key + LanraVexGale.eXVal("1090502323.4918822", "704610844.707282009") + val + LanraVexGale.eXVal("1349608056.163360578", "-1182092223.468166036");
+                        myquerystring = myquerystring + key + LanraVexGale.eXVal("1090502323.4918822", "704610844.707282009") + Server.UrlEncode(val) + LanraVexGale.eXVal("1349608056.163360578", "-1182092223.468166036");
                 }
 
             }
@@ -204,7 +204,7 @@ namespace LanraVex.Modules.LanraVexGallery
                 {
                     String val = Request.QueryString[key];
                     if (!StringHelpers.IsXSSAttack(val))
-                        myquerystring = myquerystring + key + LanraVexGale.eXVal("1090502323.4918822", "704610844.707282009") + val + LanraVexGale.eXVal("1349608056.163360578", "-1182092223.468166036");
+                        myquerystring = myquerystring + key + LanraVexGale.eXVal("1090502323.4918822", "704610844.707282009") + Server.UrlEncode(val) + LanraVexGale.eXVal("1349608056.163360578", "-1182092223.468166036");
                 }
 	        }
 
@@ -226,7 +226,7 @@ namespace LanraVex.Modules.LanraVexGallery
                     {
                         string val = Request.QueryString[key];
                         if (!StringHelpers.IsXSSAttack(val))
-                            myquerystring = myquerystring + key + LanraVexGale.eXVal("1090502323.4918822", "704610844.707282009") + val + LanraVexGale.eXVal("1349608056.163360578", "-1182092223.468166036");
+                            myquerystring = myquerystring + key + LanraVexGale.eXVal("1090502323.4918822", "704610844.707282009") + Server.UrlEncode(val) + LanraVexGale.eXVal("1349608056.163360578", "-1182092223.468166036");
                     }
                 }
 
@@ -281,7 +281,7 @@ namespace LanraVex.Modules.LanraVexGallery
                 {
                     String val = Request.QueryString[key];
                     if (!StringHelpers.IsXSSAttack(val))
-                        myquerystring = myquerystring + key + LanraVexGale.eXVal("1090502323.4918822", "704610844.707282009") + val + LanraVexGale.eXVal("1349608056.163360578", "-1182092223.468166036");
+                        myquerystring = myquerystring + key + LanraVexGale.eXVal("1090502323.4918822", "704610844.707282009") + Server.UrlEncode(val) + LanraVexGale.eXVal("1349608056.163360578", "-1182092223.468166036");
                 }
 
 	        }

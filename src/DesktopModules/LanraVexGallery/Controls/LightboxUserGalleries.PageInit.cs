@@ -86,10 +86,10 @@ namespace LanraVex.Modules.LanraVexGallery
                         }
 
                         // Check if HTML5 or Flash should be used
-                        if (Request.UserAgent.ToLowerInvariant().Contains("android") ||
-                            Request.UserAgent.ToLowerInvariant().Contains("blackberry") ||
-                            Request.UserAgent.ToLowerInvariant().Contains("ipad") ||
-                            Request.UserAgent.ToLowerInvariant().Contains("iphone"))
+                        if ((Request.UserAgent ?? "").ToLowerInvariant().Contains("android") ||
+                            (Request.UserAgent ?? "").ToLowerInvariant().Contains("blackberry") ||
+                            (Request.UserAgent ?? "").ToLowerInvariant().Contains("ipad") ||
+                            (Request.UserAgent ?? "").ToLowerInvariant().Contains("iphone"))
                         {
                             isHTML5 = true;
 
@@ -293,7 +293,7 @@ namespace LanraVex.Modules.LanraVexGallery
                         }
                         if (myappSettings.HideEffect == "Swing" || myappSettings.HideEffect == "swing")
                         {
-                            myappSettings.HideEffect = "easeOutQuart" + myappSettings.ShowEffectDuration + ")";
+                            myappSettings.HideEffect = "easeOutQuart" + myappSettings.HideEffectDuration + ")";
                         }
                         else
                         {
